@@ -1,0 +1,4 @@
+public class ii_obfuscate_l
+{
+  public readonly string s = "";
+}

@@ -1,4 +1,3 @@
-using _z_;
 public partial class ii_program_l {
 public bool fetch_b() {
 z_p.t_v( z_p.PR, "fetch_b(" );

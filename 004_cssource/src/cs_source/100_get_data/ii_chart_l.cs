@@ -16,7 +16,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 ////////// 共通オブジェクト
 public class ii_chart_l {
     // コンストラクタ
-    public   ii_chart_l(SettingsUtil z_ni,ii_write_l write_ni,int help_i) {
+    public   ii_chart_l(ii_z_l z_ni,ii_write_l write_ni,int help_i) {
         z_p = z_ni;
         write_n = write_ni;
         help = help_i;
@@ -656,7 +656,7 @@ public class ii_chart_l {
     static string         class_s;                     // 種類
     static string         no_s;                        // レベル
     static int            help;                        // ヘルプ出力(1)
-    static SettingsUtil   z_p;                         // 共通処理
+    static ii_z_l   z_p;                         // 共通処理
     static ii_write_l     write_n;                     // 出力先
     static bool           rc_b               = true;   // リターンコード
 }

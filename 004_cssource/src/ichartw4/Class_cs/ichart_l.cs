@@ -20,8 +20,8 @@ public class ichart_l : Form
 
   string cmd_s;
 
-  static SettingsUtil z_n;
-  static SettingsUtil z_p = null;
+  static ii_z_l z_n;
+  static ii_z_l z_p = null;
   static ii_write_l write_n;
   ii_read_l read_n;
   static ii_chart_l ii_chart_n;
@@ -48,7 +48,7 @@ public class ichart_l : Form
   {
     int lp;
 
-    z_n = new SettingsUtil ("ICHART");
+    z_n = new ii_z_l ("ICHART");
     z_p = z_n;
     ArrayList sx = new ArrayList ();
     for (lp = 0;lp < z_p.count_sx_i (arg_sxi);++lp)

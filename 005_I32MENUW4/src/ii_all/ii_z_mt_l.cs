@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 //[ ii_z_mt_l ]
 
-public class ii_z_mt_l
+public partial class ii_z_mt_l
 {
 
 	public ii_data_l get_name_data_n;
@@ -1885,7 +1885,7 @@ public class ii_z_mt_l
 	//-------------------------------------------------------------------
 	public string work_mt_s()
 	{
-		return "M"+z_p.computer_s+window_s;
+		return 'T'==program_c ? "T"+z_p.job_s+z_p.hh_s+z_p.mm_s : "M"+z_p.computer_s+window_s;
 	}
 
 

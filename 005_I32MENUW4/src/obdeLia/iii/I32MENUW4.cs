@@ -241,6 +241,38 @@ public partial class ii_program_l
     readonly int MODORI_STOP_BEFORE_1 = 1, STOP_BEFORE_SKIP_2 = 2, STOP = 3, MODORI_STOP_AFTER_4 = 4, STOP_AFTER_SKIP = 5, ERR_MSG_6 = 6, ERR_7 = 7, NEXT_1 = 1, SKIP_2 = 2, SET_DATA_DATA_OK_3 = 3, SET_DATA_4 = 4, SET_PLUS_NULL_5 = 5, SET_NULL_6 = 6, SET_OK_7 = 7, OK_8 = 8;
     readonly string COMP_S="__COMP";
     int compute;
+    public ii_program_l(ii_z_l z_pi, ii_z_mt_l z_mt_pi, ii_program_l program_pi)
+    {
+        z_p = z_pi;
+        z_mt_p = z_mt_pi;
+        section_n = new ii_section_l(z_p, z_mt_p);
+        keyboard_n = new ii_keyboard_l(z_p, z_mt_p);
+        paint_list_n = new ii_paint_list_l(z_p, z_mt_p);
+        msg_data_n = new ii_data_l(z_p);
+        read_nx = new ii_read_l[] { new ii_read_l(z_p), new ii_read_l(z_p) };
+        write_nx = new ii_write_l[] { new ii_write_l(z_p), new ii_write_l(z_p) };
+        serialport_nx = new ii_serialport_l[2];
+        CONTROL_IX = new int[32];
+        sql_record_cnt_ix = new int[6]; sql_cnt_ix = new int[6]; sql_column_cnt_ix = new int[6];
+        o_table_sx = new string[0];
+        da_set_a = new ArrayList(); da_data_a = new ArrayList(); da_work_a = new ArrayList(); da_etc_a = new ArrayList(); da_form_data_a = new ArrayList(); da_table_a = new ArrayList();
+        i_copy_end_a = new ArrayList(); i_copy_save_a = new ArrayList(); i_name_start_a = new ArrayList(); i_name_end_a = new ArrayList(); i_msg_a = new ArrayList();
+        s_form_a = new ArrayList(); s_sql0_a = new ArrayList(); s_name_a = new ArrayList(); s_join_a = new ArrayList(); s_keep_table_a = new ArrayList(); s_keep_alias_a = new ArrayList();
+        s_join_alias_my_a = new ArrayList(); s_join_alias_other_a = new ArrayList(); s_join_key_my_a = new ArrayList(); s_join_key_othor_a = new ArrayList();
+        xm_xml_a = new ArrayList(); xm_json_a = new ArrayList();
+        // BEGIN,STOP_BEFORE,STOP_AFTER,END,SQL,COLOR,JUDGE / START / SET(0)
+        for (i = BEGIN_0; JUDGE_6 >= i; i++) z_p.add_da(da_etc_a, new ii_data_l(z_p));
+        z_p.add_da(da_data_a, new ii_data_l(z_p));
+        z_p.add_da(da_set_a, new ii_data_l(z_p));
+        set_data_data_s = find_name_kind_s = section_nld_kind_s = sql_select_s = find_char_s = find_char_not_s = find_char_last_s = find_char_last_not_s = find_count_s = "";
+        find_repeat_s = find_string_s = find_string_not_s = find_string_last_s = find_string_last_not_s = restore_db_s = o_into_s = o_sql_s = o_where_s = continue_s = "";
+        and_space_s = variable_s = program_read_data_s = save_now_kind_s = now_kind_s = program_s = wmi_s = drive_free_s = drive_type_s = code_s = date_s = date_good_s = "";
+        date_time_good_s = code39_s = digit11_s = jan_s = full_size_s = login_password_s = login_id_s = page_s = table_s = table_alias_s = table_edit_s = "";
+        program_name_key_s = program_name_key_sep_s = program_name_data_s = program_name_data_sep_s = data_all_s = data_all_sql_s = edit_s = date_time_s = edit_error_s = "";
+        having_s = environment_s = space_s = space_erase_s = next_s = where_and_s = order_by_s = group_by_s = cube_rollup_s = program_permission_s = upper_s = lower_s = "";
+        o_o_s = arg_s = sql_permission_s = job_permission_s = job_permission_default_s = job_part_s = join_cmd_s = join_table_s = join_key_s = join_on_s = "";
+        modori_now_kind_s = url_s = url_decode_s = url_encode_s = url_encode_decode_s = cmd_s = seq_s = sel_s = sel_test_s = sql_s = foreign_s = "";
+    }
     public string _pmx_wp_s()
     {
         return _pmx_s("_WP",z_p.real_test_s,z_p.inp_out_s,job_permission_s,job_part_s);

@@ -64,6 +64,14 @@ public class ii_z_l
     public int SE = (int)prog_e.SE;
     public int SE2 = (int)prog_e.SE2;
     public int lang_font_org = 12;
+    //画面の1文字の幅・高さと位置の補正(ドット、言語ファイルのCSで変更)
+    public int lang_x_width = 8, lang_y_high = 18, lang_x_offset = 0, lang_y_offset = 1, lang_x_offset2 = 0, lang_y_offset2 = 0;
+    public int lang_x_geta = 0, lang_y_geta = 0, lang_x_mouse = 0, lang_y_mouse = 0, y_geta_printer = 0;
+    //色(ii_z_mt_lと同じ順 WHITE,LIGHTGRAY,BACKCOLOR,DARKGRAY,BLACK,YELOW,RED,GREEN,BLUE)
+    public readonly int BACKCOLOR = 2, DARKGRAY = 3, BLACK = 4;
+    public int N_COLOR = 240;
+    public Brush[] Brush_nx = { Brushes.White, Brushes.LightGray, new SolidBrush(Color.FromArgb(240, 240, 240)), Brushes.DarkGray, Brushes.Black, Brushes.Yellow, Brushes.Red, Brushes.Lime, Brushes.Blue };
+    public ii_password_l password_n;
     public readonly string DUMMY_S = "";
     public ii_zz_l prog_n;
     public ii_zz_l prog_s_n;
@@ -322,7 +330,9 @@ public class ii_z_l
      */
     void sub_v(string main_program_si)
     {
+        password_n = new ii_password_l(this);
         version_n = new ii_version_l(this);
+        Font_n = font_n(lang_font_org_s, lang_font_org);
         main_program_s = main_program_si;
         string windows_directory_s = Environment.SystemDirectory;
         os_c = (2 < windows_directory_s.Length && ':' == windows_directory_s[1]) ? 'W' : 'U';
@@ -1644,6 +1654,71 @@ public class ii_z_l
     public ii_print_l at_p(ArrayList ai, int ii)
     {
         return (ii_print_l)get_n(ai, ii);
+    }
+    public ii_data_l at_da(ArrayList ai, int ii)
+    {
+        return (ii_data_l)get_n(ai, ii);
+    }
+    public ii_program_l at_pr(ArrayList ai, int ii)
+    {
+        return (ii_program_l)get_n(ai, ii);
+    }
+    public ii_paint_l at_pa(ArrayList ai, int ii)
+    {
+        return (ii_paint_l)get_n(ai, ii);
+    }
+    public ii_xml_json_l at_xm(ArrayList ai, int ii)
+    {
+        return (ii_xml_json_l)get_n(ai, ii);
+    }
+    public ii_data_l add_da(ArrayList a_i, ii_data_l n_i)
+    {
+        return (ii_data_l)add_n(a_i, n_i);
+    }
+    public ii_program_l add_pr(ArrayList a_i, ii_program_l n_i)
+    {
+        return (ii_program_l)add_n(a_i, n_i);
+    }
+    public ii_paint_l add_pa(ArrayList a_i, ii_paint_l n_i)
+    {
+        return (ii_paint_l)add_n(a_i, n_i);
+    }
+    public void insert_pa_v(ArrayList a_i, int i_i, ii_paint_l n_i)
+    {
+        insert_v(a_i, i_i, n_i);
+    }
+    public void remove_pr_v(ArrayList a_i, int i_i)
+    {
+        remove_v(a_i, i_i);
+    }
+    public void remove_pa_v(ArrayList a_i, int i_i)
+    {
+        remove_v(a_i, i_i);
+    }
+    public void clear_pa_v(ArrayList a_i)
+    {
+        clear_v(a_i);
+    }
+    /**
+     * 色の筆
+     * @param c_ci W:白 L:薄灰 N:背景 D:濃灰 K:黒 Y:黄 R:赤 G:緑 B:青 (他は白)
+     * @return 筆
+     * */
+    public Brush Brush_n(char c_ci)
+    {
+        int i = index2c_i("WLNDKYRGB", c_ci);
+        return Brush_nx[-1 == i ? 0 : i];
+    }
+    /**
+     * 塗りつぶしの位置補正(印刷のときは印刷の下駄)
+     * */
+    public float get_x_offset2_f()
+    {
+        return 0 == sw_printer ? lang_x_offset2 : 0;
+    }
+    public float get_y_offset2_f()
+    {
+        return 0 == sw_printer ? lang_y_offset2 : y_geta_printer;
     }
     /**
      * 配列の値
@@ -3526,6 +3601,46 @@ public class ii_z_l
         if (rc_b) rc_b = write_n.write_b(data_si);
         write_n.write_close_v();
         return rc_b;
+    }
+    /**
+     * ログファイルに書く(テンポラリ位置、日時+文字列)
+     * @param sw_ii 0:新規 以外:追記
+     * @param s_si 文字列
+     * @param file_si ファイル名
+     * */
+    public void log_file_v(int sw_ii, string s_si, string file_si)
+    {
+        write_b(get_tmp_path_s(dir_s) + file_si, 0 == sw_ii ? "OT" : "ADD", "UTF-8", date_time_s(date_time_now_s(), 1) + " " + s_si);
+    }
+    /**
+     * サービスのログ
+     * @param sw_ii 0:新規(サービス起動) 1:開始・停止 9:エラー
+     * @param s_si 文字列
+     * */
+    public void srvc_log_file_v(int sw_ii, string s_si)
+    {
+        log_file_v(sw_ii, s_si, "_SRVC_LOG.TXT");
+    }
+    /**
+     * サーバでバッチを実行する(SERVER_BAT)
+     * @param bat_si バッチ名(BIN位置)
+     * @param param_si パラメータ
+     * @return 0:正常 以外:バッチの終了コード(起動できないときは5)
+     * */
+    public int server_bat(string bat_si, string param_si)
+    {
+        try
+        {
+            System.Diagnostics.Process pp_n = System.Diagnostics.Process.Start('W' == os_c ? "cmd" : "sh", ('W' == os_c ? "/c " : "") + get_bin_path_s() + bat_si + " " + param_si);
+            pp_n.WaitForExit();
+            if (0 != pp_n.ExitCode) err_s = "SERVER_BAT(" + bat_si + ")=" + pp_n.ExitCode;
+            return pp_n.ExitCode;
+        }
+        catch (Exception e_n)
+        {
+            err_s = message_s(e_n);
+            return 5;
+        }
     }
     /**
      * プロセスの引き数 設定

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+public class SectionTests : IDisposable {
+    static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+    ii_z_l z_n;
+    Form form_n;
+    ii_menu_l menu_n;
+    ii_program_l program_n;
+
+    void start_v(params string[] arg_sx) {
+        if (!File.Exists("/home/I/BIN/LANGJAU.TXT")) {
+            Directory.CreateDirectory("/home/I/BIN");
+            File.Copy(Path.Combine(data_s, "LANGJAU.TXT"), "/home/I/BIN/LANGJAU.TXT");
+        }
+        arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
+        z_n = new ii_z_l("MENU", arg_sx);
+        form_n = new ixmenu_l(z_n);
+        menu_n = (ii_menu_l)form_n.Controls[0];
+        form_n.Show();
+        for (int i = 0; 100 > i && 0 == menu_n.x_scroll_n.scroll_z_mt_p.sw_keyboard; i++) { Application.DoEvents(); Thread.Sleep(10); }
+        program_n = menu_n.x_scroll_n.scroll_z_mt_p.program_p;
+    }
+    public void Dispose() { if (null != form_n) form_n.Dispose(); }
+
+    ii_data_l item_n(string name_si) {
+        foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
+        return null;
+    }
+    string shown_s(string name_si) {
+        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
+        return null;
+    }
+    void click_v(string name_si) {
+        MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
+        foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu_n, new object[] { e_n });
+    }
+
+    [Fact] // job 1
+    public void BeginSetsAndComputesIntoTheForm() {
+        start_v("section_begin.txt", "ZZZZZZ_ABORT=NO");
+        Assert.Equal("750", item_n("TOTAL").data_s);
+        Assert.Equal("750", shown_s("TOTAL"));
+        Assert.Equal("ok", shown_s("NOTE"));
+    }
+
+    [Fact] // job 2
+    public void CsvLinesAreReadComputedAndWritten() {
+        string out_s = Path.Combine(Path.GetTempPath(), "section_out.csv");
+        File.Delete(out_s);
+        start_v("section_csv.txt", "IN=" + Path.Combine(data_s, "section_in.csv"), "OUT=" + out_s, "ZZZZZZ_ABORT=NO");
+        Assert.Equal("apple,3,360\nlemon,2,160\npear,5,300\n", File.ReadAllText(out_s));
+    }
+
+    [Fact] // job 3
+    public void InputRefusesARejectedKeyAndClickRuns() {
+        start_v("section_item.txt", "ZZZZZZ_ABORT=NO");
+        foreach (char c in "1x2") menu_n.key_press_v(null, new KeyPressEventArgs(c));
+        Assert.Equal("12", shown_s("CODE"));
+        click_v("SHOW");
+        Assert.Equal("clicked", item_n("SHOW").data_s);
+    }
+
+    [Fact] // job 4
+    public void BadOperandStopsWithItsMessageAndNextRunWorks() {
+        start_v("section_error.txt", "ZZZZZZ_ABORT=NO");
+        click_v("N");
+        Assert.Equal("not numeric \"x\"", z_n.err_s);
+        Assert.Equal(z_n.SW_ERROR_5, menu_n.x_scroll_n.scroll_z_mt_p.sw_err);
+        Assert.Equal("", item_n("M").data_s);
+        click_v("M");
+        Assert.Equal("ok", item_n("M").data_s);
+    }
+}

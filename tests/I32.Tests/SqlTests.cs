@@ -5,19 +5,24 @@ using Xunit;
 // (005_I32MENUW4/src/ii_all/sql): MRDB = MariaDB (product L), P15 = PostgreSQL (product P).
 public class SqlTests
 {
-    // the option file's values, set in option_b's order
     static ii_z_mt_l open(string db_soft_s)
     {
         ii_z_l z = new ii_z_l("MENU", new string[0]);
         z.Font_n = z.font_n(z.lang_font_org_s, z.lang_font_org);  // as ii_menu_l sets it
         ii_z_mt_l mt = new ii_z_mt_l(null, null, z);
-        z.server_name_s = "localhost";
+        option_v(mt, "localhost", db_soft_s);
+        return mt;
+    }
+    // the option file's values, set in option_b's order (SrvcTests too)
+    internal static void option_v(ii_z_mt_l mt, string server_s, string db_soft_s)
+    {
+        ii_z_l z = mt.z_p;
+        z.server_name_s = server_s;
         z.system_s = "SAMPLE";
         mt.set_db_soft_v(db_soft_s);
         z.setup_s = "SAMPLE";
         z.password_real_s = z.password_n.pwddb_s("SampleReal1", "_PASSWORD_REAL", "IN");
         z.password_test_s = z.password_n.pwddb_s("SampleTest1", "_PASSWORD_TEST", "IN");
-        return mt;
     }
 
     // a work table of the job's schema (?_WP_?), made afresh with the rows A,1 and B,2

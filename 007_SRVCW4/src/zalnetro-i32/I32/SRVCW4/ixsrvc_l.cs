@@ -286,7 +286,7 @@ class ii_srvc2_l
       z_p.lang_system_s = s_arg_sx[3];
       z_p.test_s        = s_arg_sx[4];
       z_p.system_s      = s_arg_sx[5];
-      bat_name          = s_arg_sx[6];
+      bat_name          = s_arg_sx[z_p.count_sx_i(s_arg_sx) - 1]; // the {file} operand
       if(7 < z_p.count_sx_i(s_arg_sx)) tmpfile_name = s_arg_sx[7];
       if(!z_p.e2s_b(command, "SERVER_BAT"))
       {

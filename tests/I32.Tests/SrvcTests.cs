@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+using Xunit;
+
+// issue 8: data/srvc.txt's statements run on a click in file mode against the SRVC service that .ci/run starts here;
+// the server name stays file mode's (this machine's name), the hash's time from SAMPLE on PostgreSQL
+public class SrvcTests : IDisposable {
+    const string SYS_S = "/home/I/I.SAMPLE/";
+    readonly SectionTests menu_n = new SectionTests();
+    public void Dispose() { menu_n.Dispose(); }
+
+    string click_s(string item_s, string path_s, string file_s) {
+        foreach (string s in new[] { "BIN", "DATA_REAL", "TMP_REAL" }) Directory.CreateDirectory(SYS_S + s);
+        menu_n.start_v("srvc.txt", "PATH=" + path_s, "FILE=" + file_s, "ZZZZZZ_ABORT=NO");
+        SqlTests.option_v(menu_n.menu_n.x_scroll_n.scroll_z_mt_p, menu_n.z_n.server_name_s, "P15");
+        menu_n.z_n.err_s = "";
+        menu_n.click_v(item_s);
+        return menu_n.z_n.err_s;
+    }
+
+    [Fact] // job 1
+    public void GetFetchesAFileOfTheServiceIntoTmp() {
+        string s = new string('g', 3000); // three blocks
+        File.WriteAllText(SYS_S + "DATA_REAL/srvc_get.txt", s);
+        File.Delete("/home/I/TMP/srvc_get.txt");
+        Assert.Equal("", click_s("GET", "DATA", "srvc_get.txt"));
+        Assert.Equal(s, File.ReadAllText("/home/I/TMP/srvc_get.txt"));
+    }
+
+    [Fact] // job 2
+    public void PutSendsAFileOfTmpToTheService() {
+        File.WriteAllText("/home/I/TMP/srvc_put.txt", "put\n");
+        File.Delete(SYS_S + "TMP_REAL/srvc_put.txt");
+        Assert.Equal("", click_s("PUT", "TMP", "srvc_put.txt"));
+        Assert.Equal("put\n", File.ReadAllText(SYS_S + "TMP_REAL/srvc_put.txt"));
+    }
+
+    [Fact] // job 3
+    public void BatRunsTheBatchAndAnswersItsResult() {
+        File.WriteAllText(SYS_S + "BIN/srvc_bat.sh", "echo \"$*\" > " + SYS_S + "TMP_REAL/srvc_bat.out\n");
+        Assert.Equal("", click_s("BAT", "X1", "srvc_bat.sh"));
+        Assert.Matches("^X1 .*REAL SAMPLE .* srvc_bat.sh$", File.ReadAllText(SYS_S + "TMP_REAL/srvc_bat.out"));
+        File.AppendAllText(SYS_S + "BIN/srvc_bat.sh", "exit 3\n");
+        menu_n.click_v("BAT");
+        Assert.Equal("SERVER_BAT(srvc_bat.sh)=3", menu_n.z_n.err_s);
+    }
+
+    [Fact] // job 4
+    public void DotDotAndAStaleTimeAreRefused() {
+        Assert.Equal("../ found", click_s("GET", "TMP", "../srvc_x.txt"));
+        ii_z_l z = menu_n.z_n;
+        string s = "0SERVER_GET TMP I32 JA REAL SAMPLE W srvc_get.txt";
+        s = "0" + z.password_n.pwd15_server_name_s(s + z.substring3_s(z.date_time_s(z.date_time_now_s().AddSeconds(-20), 0), 8, 6)) + s;
+        using (TcpClient c_n = new TcpClient(z.server_name_s, z.SERVICE_PORT_NO)) {
+            c_n.GetStream().Write(Encoding.UTF8.GetBytes(s), 0, Encoding.UTF8.GetByteCount(s));
+            Assert.Equal("9Password error", new StreamReader(c_n.GetStream()).ReadToEnd());
+        }
+    }
+}

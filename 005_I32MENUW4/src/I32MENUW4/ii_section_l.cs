@@ -142,7 +142,7 @@ public partial class ii_section_l
                 }
             }
         }
-        for (i_i = 1; i_i < n_i; i_i++) opt_s += z_p.get_tmp_path_s(z_p.dir_s) + z_p.job_s + z_mt_p.window_s + z_p.mm_s + cmd2_s + opt3_si + z_p.to_i_s(i_i) + ".TXT ";//iprint.exe,iprint7.exe
+        for (i_i = 1; i_i < n_i; i_i++) opt_s += z_p.get_tmp_path_s(z_p.dir_s) + z_p.job_s + z_mt_p.window_s + cmd2_s + opt3_si + z_p.to_i_s(i_i) + ".TXT ";//iprint.exe,iprint7.exe
         rc = z_p.process((z_p.os_c != 'U')? (z_p.get_bin_path_s() + cmd2_s + z_p.os_c + z_p.FRAMEWORK_C + ".EXE"): ("mono"), ((z_p.os_c != 'U')? ("") : (z_p.get_bin_path_s() + cmd2_s + z_p.os_c + z_p.FRAMEWORK_C + ".EXE ")) + print_s + " " + opt_s, version_b);
         sw = CHECK_RC_10;
         return;

@@ -6,14 +6,15 @@ using System.Windows.Forms;
 using Xunit;
 
 // issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+// (ExtTests runs its programs through start_v, item_n and click_v too)
 public class SectionTests : IDisposable {
     static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
-    ii_z_l z_n;
+    internal ii_z_l z_n;
     Form form_n;
-    ii_menu_l menu_n;
-    ii_program_l program_n;
+    internal ii_menu_l menu_n;
+    internal ii_program_l program_n;
 
-    void start_v(params string[] arg_sx) {
+    internal void start_v(params string[] arg_sx) {
         if (!File.Exists("/home/I/BIN/LANGJAU.TXT")) {
             Directory.CreateDirectory("/home/I/BIN");
             File.Copy(Path.Combine(data_s, "LANGJAU.TXT"), "/home/I/BIN/LANGJAU.TXT");
@@ -28,7 +29,7 @@ public class SectionTests : IDisposable {
     }
     public void Dispose() { if (null != form_n) form_n.Dispose(); }
 
-    ii_data_l item_n(string name_si) {
+    internal ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
         return null;
     }
@@ -36,7 +37,7 @@ public class SectionTests : IDisposable {
         foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
         return null;
     }
-    void click_v(string name_si) {
+    internal void click_v(string name_si) {
         MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
         foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu_n, new object[] { e_n });
     }

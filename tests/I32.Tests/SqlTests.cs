@@ -5,12 +5,18 @@ using Xunit;
 // (005_I32MENUW4/src/ii_all/sql): MRDB = MariaDB (product L), P15 = PostgreSQL (product P).
 public class SqlTests
 {
-    // the option file's values, set in option_b's order
     static ii_z_mt_l open(string db_soft_s)
     {
         ii_z_l z = new ii_z_l("MENU", new string[0]);
         z.Font_n = z.font_n(z.lang_font_org_s, z.lang_font_org);  // as ii_menu_l sets it
         ii_z_mt_l mt = new ii_z_mt_l(null, null, z);
+        return sample_n(mt, db_soft_s);
+    }
+
+    // the option file's values, set in option_b's order
+    internal static ii_z_mt_l sample_n(ii_z_mt_l mt, string db_soft_s)
+    {
+        ii_z_l z = mt.z_p;
         z.server_name_s = "localhost";
         z.system_s = "SAMPLE";
         mt.set_db_soft_v(db_soft_s);

@@ -5,14 +5,14 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them);
-// SrvcTests runs its programs through start_v and click_v too
+// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+// (ExtTests and SrvcTests run its programs through start_v, item_n and click_v too)
 public class SectionTests : IDisposable {
     static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
     internal ii_z_l z_n;
     Form form_n;
     internal ii_menu_l menu_n;
-    ii_program_l program_n;
+    internal ii_program_l program_n;
 
     internal void start_v(params string[] arg_sx) {
         if (!File.Exists("/home/I/BIN/LANGJAU.TXT")) {
@@ -29,7 +29,7 @@ public class SectionTests : IDisposable {
     }
     public void Dispose() { if (null != form_n) form_n.Dispose(); }
 
-    ii_data_l item_n(string name_si) {
+    internal ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
         return null;
     }

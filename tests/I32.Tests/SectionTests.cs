@@ -5,21 +5,23 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
-public class SectionTests : IDisposable {
-    static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
-    ii_z_l z_n;
-    Form form_n;
-    ii_menu_l menu_n;
-    ii_program_l program_n;
+// the menu window as ixmenu_l.Main makes it, in-process: the tests of the statement interpreter and of the menu's jobs
+public abstract class MenuForm : IDisposable {
+    protected static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+    protected ii_z_l z_n;
+    protected Form form_n;
+    protected ii_menu_l menu_n;
+    protected ii_program_l program_n;
 
-    void start_v(params string[] arg_sx) {
-        if (!File.Exists("/home/I/BIN/LANGJAU.TXT")) {
-            Directory.CreateDirectory("/home/I/BIN");
-            File.Copy(Path.Combine(data_s, "LANGJAU.TXT"), "/home/I/BIN/LANGJAU.TXT");
+    // the shipped BIN files (006_I32MENUU4/src/BIN) go to /home/I/BIN as the README's install step puts them
+    protected void start_v(params string[] arg_sx) {
+        foreach (string f in Directory.GetFiles(Path.Combine(data_s, "BIN"), "*", SearchOption.AllDirectories)) {
+            string to_s = "/home/I/BIN" + f.Substring(Path.Combine(data_s, "BIN").Length);
+            Directory.CreateDirectory(Path.GetDirectoryName(to_s));
+            File.Copy(f, to_s, true);
         }
-        arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
         z_n = new ii_z_l("MENU", arg_sx);
+        z_n.exe_name_s = typeof(ixmenu_l).Assembly.Location; // what Environment.CommandLine names when the exe runs
         form_n = new ixmenu_l(z_n);
         menu_n = (ii_menu_l)form_n.Controls[0];
         form_n.Show();
@@ -28,17 +30,25 @@ public class SectionTests : IDisposable {
     }
     public void Dispose() { if (null != form_n) form_n.Dispose(); }
 
-    ii_data_l item_n(string name_si) {
+    protected ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
         return null;
     }
-    string shown_s(string name_si) {
-        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
+    protected string shown_s(string name_si) {
+        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start + item_n(name_si).line && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
         return null;
     }
-    void click_v(string name_si) {
-        MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
+    protected void click_v(string name_si) {
+        MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start + item_n(name_si).line - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
         foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu_n, new object[] { e_n });
+    }
+}
+
+// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+public class SectionTests : MenuForm {
+    new void start_v(params string[] arg_sx) {
+        arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
+        base.start_v(arg_sx);
     }
 
     [Fact] // job 1

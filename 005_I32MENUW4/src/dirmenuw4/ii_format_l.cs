@@ -472,6 +472,7 @@ public class ii_format_l {
                         z_mt_p.program_p.sw_y_scroll = 2;
                     }
                     else {
+                        z_mt_p.program_p.begin_line = z_mt_p.program_p.line_start;
                         if ( 0 == z_mt_p.program_p.CONTROL_IX [ z_mt_p.program_p.C_HIGH_23 ] ) {
                             z_mt_p.program_p.form_y_max = z_mt_p.program_p.line_start + h_line;
                             sw_resize_b = true;

@@ -1672,7 +1672,7 @@ public partial class ii_z_mt_l
 			+sql_char_s(z_p.job_s)+","
 			+sql_char_s(z_p.computer_s)+",'"+( z_p.e2s_b( z_p.person_s, "" ) ? "?" : sql_string_s( z_p.person_s ) )+"',0 "
 			+z_p.replace_s_s(db_n.from_dual_s,"*",z_p.system_s+z_p.substring3_s(z_p.real_test_s,0,1) )
-			+( 'L'==z_p.db_c ? "" : " WHERE NOT EXISTS(SELECT SYSTEM_YEAR_MONTH FROM "+table_s+a_s+")") )
+			+( 'L'==z_p.db_c ? " FROM DUAL" : "" )+" WHERE NOT EXISTS(SELECT SYSTEM_YEAR_MONTH FROM "+table_s+a_s+")" )
 			)
 			return 5;
 

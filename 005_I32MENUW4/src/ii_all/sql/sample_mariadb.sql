@@ -30,5 +30,11 @@ GRANT SELECT ON mysql.time_zone_name TO 'I_SAMPLE_R_D_ZZZZ'@'%','I_SAMPLE_R_I_ZZ
 
 USE i_sample_r_m_zzzz;
 SOURCE schema.sql;
+SOURCE sample_rows.sql;
 USE i_sample_t_m_zzzz;
 SOURCE schema.sql;
+SOURCE sample_rows.sql;
+USE i_sample_r_w_zzzz;
+SOURCE sample_work.sql;
+USE i_sample_t_w_zzzz;
+SOURCE sample_work.sql;

@@ -29,8 +29,16 @@ GRANT USAGE ON SCHEMA i_sample_t_m_zzzz TO i_sample_t_i_zzzz;
 SET ROLE i_sample_r_d_zzzz;
 SET search_path TO i_sample_r_m_zzzz;
 \ir schema.sql
+\ir sample_rows.sql
 GRANT SELECT ON ALL TABLES IN SCHEMA i_sample_r_m_zzzz TO i_sample_r_i_zzzz;
 SET ROLE i_sample_t_d_zzzz;
 SET search_path TO i_sample_t_m_zzzz;
 \ir schema.sql
+\ir sample_rows.sql
 GRANT SELECT ON ALL TABLES IN SCHEMA i_sample_t_m_zzzz TO i_sample_t_i_zzzz;
+SET ROLE i_sample_r_i_zzzz;
+SET search_path TO i_sample_r_w_zzzz;
+\ir sample_work.sql
+SET ROLE i_sample_t_i_zzzz;
+SET search_path TO i_sample_t_w_zzzz;
+\ir sample_work.sql

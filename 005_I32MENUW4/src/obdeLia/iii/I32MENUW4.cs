@@ -270,7 +270,8 @@ public partial class ii_program_l
         date_time_good_s = code39_s = digit11_s = jan_s = full_size_s = login_password_s = login_id_s = page_s = table_s = table_alias_s = table_edit_s = "";
         program_name_key_s = program_name_key_sep_s = program_name_data_s = program_name_data_sep_s = data_all_s = data_all_sql_s = edit_s = date_time_s = edit_error_s = "";
         having_s = environment_s = space_s = space_erase_s = next_s = where_and_s = order_by_s = group_by_s = cube_rollup_s = program_permission_s = upper_s = lower_s = "";
-        o_o_s = arg_s = sql_permission_s = job_permission_s = job_permission_default_s = job_part_s = join_cmd_s = join_table_s = join_key_s = join_on_s = "";
+        sql_permission_s = job_permission_s = job_permission_default_s = z_p.menu_permission_s; // the menu program's (ZZZZ); a job's PROGRAM= sets its own
+        o_o_s = arg_s = job_part_s = join_cmd_s = join_table_s = join_key_s = join_on_s = "";
         modori_now_kind_s = url_s = url_decode_s = url_encode_s = url_encode_decode_s = cmd_s = seq_s = sel_s = sel_test_s = sql_s = foreign_s = "";
     }
     public string _pmx_wp_s()

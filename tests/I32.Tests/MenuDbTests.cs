@@ -1,5 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -35,6 +39,28 @@ public class MenuDbTests : MenuForm {
         string s = sql_si.Replace("?M?", mt.sql_n.m_real_dbo_zzzzzz_s()).Replace("?W?", mt.db_n.db_s("__WX", "REAL", "OUT", "ZZZZ", "ZZ", z_n.db_c));
         Assert.True(0 == (sql_si.Contains("?W?") ? mt.sql_n.sql_usr2(s, "OUT") : mt.sql_n.sql_dbo_zzzz1(s)), z_n.err_s);
         return string.Join(",", mt.sql_n.s_sql_a.ToArray());
+    }
+
+    // a child the menu started (mono I32MENUU4.exe JA ... <job> REAL ...): its arguments once it holds its window file
+    // ($WINDOWnn$.$$$, ii_z_mt_l.window_begin_b); it is then ended
+    [DllImport("libc")] static extern int readlink(string path_s, byte[] buf_bx, int size_i);
+    static string link_s(string path_s) {
+        byte[] b_bx = new byte[4096];
+        int n_i = readlink(path_s, b_bx, b_bx.Length);
+        return 0 < n_i ? System.Text.Encoding.UTF8.GetString(b_bx, 0, n_i) : "";
+    }
+    static string[] child_sx(string job_s) {
+        for (int i = 0; 150 > i; i++, Thread.Sleep(100)) {
+            foreach (string d in Directory.GetDirectories("/proc")) {
+                string[] a_sx;
+                try { a_sx = File.ReadAllText(d + "/cmdline").Split('\0'); } catch (Exception) { continue; }
+                if (5 > a_sx.Length || a_sx[1] != exe_s || a_sx[5] != job_s) continue;
+                try { if (!Directory.GetFiles(d + "/fd").Any(f => link_s(f).Contains("$WINDOW"))) continue; } catch (Exception) { continue; }
+                Process.GetProcessById(int.Parse(Path.GetFileName(d))).Kill();
+                return a_sx.Skip(2).Take(a_sx.Length - 3).ToArray();
+            }
+        }
+        return null;
     }
 
     [Theory, InlineData("MRDB"), InlineData("P15")] // job 1
@@ -111,5 +137,56 @@ public class MenuDbTests : MenuForm {
         } finally {
             sql_s(string.Format(etc_s, "32"));
         }
+    }
+
+    [Theory, InlineData("MRDB"), InlineData("P15")] // job 4
+    public void LoginChecksCountsLocksAndSendsAnExpiredPersonToThePasswordChange(string db_soft_s) {
+        string count_s = "SELECT SYSTEM_ERROR_COUNT FROM ?M?_I_SECURITY_TABLE WHERE SYSTEM_PERSON='USER1'";
+        job_v(db_soft_s, "SAMP010002");
+        try {
+            Assert.Equal("PASSWORD", program_n.now_kind_s);
+            key_v("USER1"); key_v("WRONG");
+            Assert.Equal("PASSWORD", program_n.now_kind_s);
+            Assert.Equal("1", sql_s(count_s));
+            key_v("USER1"); key_v("PASS1");
+            Assert.Equal("DATA", program_n.now_kind_s);
+            Assert.Equal("Sample User", z_n.person_name_s);
+            Assert.Equal("0", sql_s(count_s));
+            sql_s("UPDATE ?M?_I_SECURITY_TABLE SET SYSTEM_ERROR_COUNT=4 WHERE SYSTEM_PERSON='USER1'");
+            Dispose();
+            start_v("JA", "30/600", db_soft_s + "_SAMPLE.I", "SAMP010002", "REAL", "ZZZZZZ_ABORT=NO");
+            key_v("USER1"); key_v("WRONG");
+            Assert.Equal("5", sql_s(count_s));
+            key_v("USER1"); key_v("PASS1"); // locked: the right password is refused too
+            Assert.Equal("PASSWORD", program_n.now_kind_s);
+            Assert.Contains("ZZZZZZ_ARG_PERSON=USER1", child_sx("ZZZZ010121"));
+            key_v("USER2"); key_v("PASS2"); // expired
+            Assert.Equal("PASSWORD", program_n.now_kind_s);
+            Assert.Contains("ZZZZZZ_ARG_PERSON=USER2", child_sx("ZZZZ010121"));
+        } finally {
+            sql_s("UPDATE ?M?_I_SECURITY_TABLE SET SYSTEM_ERROR_COUNT=0");
+        }
+    }
+
+    [Theory, InlineData("MRDB"), InlineData("P15")] // job 5
+    public void HelperKeysStartTheMenuAgainWithTheJobAndTheLogin(string db_soft_s) {
+        job_v(db_soft_s, "SAMP010002");
+        key_v("USER1"); key_v("PASS1");
+        string[] f1_sx = null;
+        foreach (var k in new[] { Tuple.Create(Keys.F1, "ZZZZ010101"), Tuple.Create(Keys.F2, "SAMP0100"), Tuple.Create(Keys.F3, "ZZZZ010201"), Tuple.Create(Keys.F4, "ZZZZ010111") }) {
+            menu_n.key_down_v(null, new PreviewKeyDownEventArgs(k.Item1));
+            string[] a_sx = child_sx(k.Item2);
+            Assert.Equal(new[] { "JA", "30/600", db_soft_s + "_SAMPLE.I", k.Item2, "REAL", "ZZZZZZ_ARG_PERSON=USER1", "ZZZZZZ_ARG_PERMISSION=ZZZZ",
+                "ZZZZZZ_ARG_PERSON_NAME=Sample#SUser", "ZZZZZZ_ARG_SECURITY=PERSON" }, a_sx.Take(9).ToArray());
+            Assert.StartsWith("ZZZZZZ_ARG_PASS=", a_sx[9]);
+            if (null == f1_sx) f1_sx = a_sx;
+        }
+        Assert.Equal(new[] { "ZZZZZZ_ARG_BEGIN_ENTER=BEGIN_ENTER", "ZZZZZZ_ARG_JOB=SAMP010002" }, f1_sx.Skip(10).ToArray());
+        Dispose();
+        start_v(f1_sx); // within the PASS token's 10 s the help job opens logged in, without the login form
+        Assert.Equal("PERSON", z_n.person_security_s);
+        Assert.Equal("DATA", program_n.now_kind_s);
+        Assert.Equal("SAMP010002", item_n("JOB").data_s);
+        Assert.Equal("Item form (login)", item_n("MENU").data_s);
     }
 }

@@ -8,6 +8,7 @@ using Xunit;
 // the menu window as ixmenu_l.Main makes it, in-process: the tests of the statement interpreter and of the menu's jobs
 public abstract class MenuForm : IDisposable {
     protected static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+    protected static readonly string exe_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "I32MENUU4.exe");
     protected ii_z_l z_n;
     protected Form form_n;
     protected ii_menu_l menu_n;
@@ -21,7 +22,7 @@ public abstract class MenuForm : IDisposable {
             File.Copy(f, to_s, true);
         }
         z_n = new ii_z_l("MENU", arg_sx);
-        z_n.exe_name_s = typeof(ixmenu_l).Assembly.Location; // what Environment.CommandLine names when the exe runs
+        z_n.exe_name_s = exe_s; // what Environment.CommandLine names when the exe runs
         form_n = new ixmenu_l(z_n);
         menu_n = (ii_menu_l)form_n.Controls[0];
         form_n.Show();

@@ -3657,6 +3657,7 @@ public class ii_z_l
         s_si = replace_s_s(s_si, "\\", "#Y");
         s_si = replace_s_s(s_si, "$", "#D");
         s_si = replace_s_s(s_si, " ", "#S");
+        s_si = replace_s_s(s_si, "'", "#R"); // Mono's Process.Start quotes with ' too
         return (s_si);
     }
     /**
@@ -3673,6 +3674,7 @@ public class ii_z_l
         s_si = replace_s_s(s_si, "#Y", "\\");
         s_si = replace_s_s(s_si, "#D", "$");
         s_si = replace_s_s(s_si, "#S", " ");
+        s_si = replace_s_s(s_si, "#R", "'");
         s_si = replace_s_s(s_si, "#C", "#");//必ず最後
         return (s_si);
     }

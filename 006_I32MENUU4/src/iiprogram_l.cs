@@ -1944,6 +1944,7 @@ if ( z_p.count_s_i( s_form_a ) == 0 ) {
 z_mt_p.format_n.format();
 } else if ( z_mt_p.program_c == 'M' || z_p.e2s_b( program_s, "NOT" ) ) {
 scroll_y_line_top = 4;
+begin_line = line_offset + line_start - 1;
 for ( i = 0; z_p.count_da_i( da_form_data_a ) > i; i++ ) {
 display_v( 1, z_p.at_da( da_form_data_a, i ), line_offset + line_start - 1, column_offset );
 }

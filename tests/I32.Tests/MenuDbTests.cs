@@ -25,11 +25,12 @@ public class MenuDbTests : MenuForm {
         Dispose();
         return db_soft_s + "_SAMPLE.I";
     }
-    void job_v(string db_soft_s, string job_s) {
+    void job_v(string db_soft_s, string job_s, string arg_s = "ZZZZZZ_ABORT=NO") {
         string o_s = option_s(db_soft_s);
         File.Delete(abort_s);
-        start_v("JA", "30/600", o_s, job_s, "REAL", "ZZZZZZ_ABORT=NO");
+        start_v("JA", "30/600", o_s, job_s, "REAL", "ZZZZZZ_ABORT=NO", arg_s);
     }
+    void ctrl_v(Keys k) { menu_n.key_down_v(null, new PreviewKeyDownEventArgs(k)); }
     void key_v(string s_si) {
         foreach (char c in s_si) menu_n.key_press_v(null, new KeyPressEventArgs(c));
         menu_n.key_down_v(null, new PreviewKeyDownEventArgs(Keys.Return));
@@ -188,5 +189,36 @@ public class MenuDbTests : MenuForm {
         Assert.Equal("DATA", program_n.now_kind_s);
         Assert.Equal("SAMP010002", item_n("JOB").data_s);
         Assert.Equal("Item form (login)", item_n("MENU").data_s);
+    }
+
+    [Theory, InlineData("MRDB"), InlineData("P15")] // job 6
+    public void KeysCopyPasteScrollAndPrint(string db_soft_s) {
+        job_v(db_soft_s, "ZZZZ010201", "ZZZZZZ_ARG_JOB=SAMP010001"); // the program source: 60 lines, 200 wide
+        ctrl_v(Keys.Control | Keys.A);
+        Assert.Contains("DATA=ITEM_CODE{4}", z_n.get_clipboard_s());
+        int y_i = program_n.scroll_y_offset;
+        ctrl_v(Keys.F5);
+        Assert.True(program_n.scroll_y_offset < y_i);
+        y_i = program_n.scroll_y_offset;
+        ctrl_v(Keys.F6);
+        Assert.True(program_n.scroll_y_offset > y_i);
+        ctrl_v(Keys.F8);
+        Assert.True(0 < program_n.scroll_x_offset);
+        ctrl_v(Keys.F7);
+        Assert.Equal(0, program_n.scroll_x_offset);
+        z_n.set_clipboard_v("X");
+        ctrl_v(Keys.Control | Keys.V);
+        key_v("");
+        Assert.Equal("X", item_n("OK").data_s);
+        // Ctrl+P: the print dialog (accepted here) and PrintDocument to the default printer, cups-pdf in .ci/run
+        string pdf_s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+        DateTime t0 = DateTime.Now.AddSeconds(-1);
+        Func<bool> printed_b = () => Directory.Exists(pdf_s) && Directory.GetFiles(pdf_s, "*.pdf").Any(f => File.GetLastWriteTime(f) > t0 && 0 < new FileInfo(f).Length);
+        System.Windows.Forms.Timer t_n = new System.Windows.Forms.Timer { Interval = 500 };
+        t_n.Tick += (o, e) => { foreach (Form f in Application.OpenForms) if (f != form_n && null != f.AcceptButton) { t_n.Stop(); f.AcceptButton.PerformClick(); return; } };
+        t_n.Start();
+        ctrl_v(Keys.Control | Keys.P);
+        for (int i = 0; 200 > i && !printed_b(); i++) Thread.Sleep(100);
+        Assert.True(printed_b());
     }
 }

@@ -22,7 +22,6 @@ public class MenuDbTests : MenuForm {
         string s = string.Join("\t", z_n.lang_system_s, z_n.server_name_s, z_n.system_s, z_n.db_soft_s, z_n.setup_s, z_n.instance_s, z_n.system_name_s,
             z_n.password_real_s, z_n.password_test_s, z_n.password_link_s, p.pwd32set_s(p.pwd64_s("", z_n.setup_s, z_n.server_name_s)));
         File.WriteAllText("/home/I/BIN/" + db_soft_s + "_SAMPLE.I", s + "\n");
-        Dispose();
         return db_soft_s + "_SAMPLE.I";
     }
     void job_v(string db_soft_s, string job_s, string arg_s = "ZZZZZZ_ABORT=NO") {
@@ -43,7 +42,7 @@ public class MenuDbTests : MenuForm {
     }
 
     // a child the menu started (mono I32MENUU4.exe JA ... <job> REAL ...): its arguments once it holds its window file
-    // ($WINDOWnn$.$$$, ii_z_mt_l.window_begin_b); it is then ended
+    // ($WINDOWnn$.$$$, ii_z_mt_l.window_begin_b); it is then ended and its slot freed
     [DllImport("libc")] static extern int readlink(string path_s, byte[] buf_bx, int size_i);
     static string link_s(string path_s) {
         byte[] b_bx = new byte[4096];
@@ -56,8 +55,12 @@ public class MenuDbTests : MenuForm {
                 string[] a_sx;
                 try { a_sx = File.ReadAllText(d + "/cmdline").Split('\0'); } catch (Exception) { continue; }
                 if (5 > a_sx.Length || a_sx[1] != exe_s || a_sx[5] != job_s) continue;
-                try { if (!Directory.GetFiles(d + "/fd").Any(f => link_s(f).Contains("$WINDOW"))) continue; } catch (Exception) { continue; }
+                string w_s;
+                try { w_s = Directory.GetFiles(d + "/fd").Select(link_s).FirstOrDefault(f => f.Contains("$WINDOW")); } catch (Exception) { continue; }
+                if (null == w_s) continue;
                 Process.GetProcessById(int.Parse(Path.GetFileName(d))).Kill();
+                Thread.Sleep(200);
+                File.Delete(w_s); // the slot a killed window leaves
                 return a_sx.Skip(2).Take(a_sx.Length - 3).ToArray();
             }
         }
@@ -69,7 +72,6 @@ public class MenuDbTests : MenuForm {
         job_v(db_soft_s, "SAMP010000");
         Assert.Equal("SAMPLE", z_n.system_s);
         Assert.Equal("01 Item form", item_n("M1").data_s);
-        Dispose();
         string[] f_sx = File.ReadAllText("/home/I/BIN/" + db_soft_s + "_SAMPLE.I").Split('\t');
         f_sx[10] = f_sx[10].Substring(1, 31) + f_sx[10].Substring(0, 1);
         File.WriteAllText("/home/I/BIN/BAD_SAMPLE.I", string.Join("\t", f_sx));
@@ -93,6 +95,7 @@ public class MenuDbTests : MenuForm {
     [Theory, InlineData("MRDB"), InlineData("P15")] // job 3
     public void FormSelectsAddsUpdatesCancelsDeletesAndCopies(string db_soft_s) {
         job_v(db_soft_s, "SAMP010001");
+        z_n.set_clipboard_v(""); // a click on the caret pastes the clipboard
         sql_s("DELETE FROM ?W?SAMPLE_ITEM_TABLE");
         sql_s("DELETE FROM ?W?SAMPLE_COPY_TABLE");
         string item_s = "SELECT ITEM_CODE,ITEM_NAME,ITEM_QTY,Z_CANCEL FROM ?W?SAMPLE_ITEM_TABLE";
@@ -131,7 +134,6 @@ public class MenuDbTests : MenuForm {
         job_v(db_soft_s, "SAMP010000");
         sql_s(string.Format(etc_s, "31"));
         try {
-            Dispose();
             start_v("JA", "30/600", db_soft_s + "_SAMPLE.I", "SAMP010001", "REAL", "ZZZZZZ_ABORT=NO");
             Assert.Equal(z_n.SW_ABORT_9, mt.sw_err);
             Assert.StartsWith("@ZZZZZZ_VERSION1(31) != 32 UNMATCH", File.ReadAllText(abort_s));
@@ -154,7 +156,6 @@ public class MenuDbTests : MenuForm {
             Assert.Equal("Sample User", z_n.person_name_s);
             Assert.Equal("0", sql_s(count_s));
             sql_s("UPDATE ?M?_I_SECURITY_TABLE SET SYSTEM_ERROR_COUNT=4 WHERE SYSTEM_PERSON='USER1'");
-            Dispose();
             start_v("JA", "30/600", db_soft_s + "_SAMPLE.I", "SAMP010002", "REAL", "ZZZZZZ_ABORT=NO");
             key_v("USER1"); key_v("WRONG");
             Assert.Equal("5", sql_s(count_s));
@@ -183,7 +184,6 @@ public class MenuDbTests : MenuForm {
             if (null == f1_sx) f1_sx = a_sx;
         }
         Assert.Equal(new[] { "ZZZZZZ_ARG_BEGIN_ENTER=BEGIN_ENTER", "ZZZZZZ_ARG_JOB=SAMP010002" }, f1_sx.Skip(10).ToArray());
-        Dispose();
         start_v(f1_sx); // within the PASS token's 10 s the help job opens logged in, without the login form
         Assert.Equal("PERSON", z_n.person_security_s);
         Assert.Equal("DATA", program_n.now_kind_s);

@@ -21,6 +21,7 @@ public abstract class MenuForm : IDisposable {
             Directory.CreateDirectory(Path.GetDirectoryName(to_s));
             File.Copy(f, to_s, true);
         }
+        Dispose();
         z_n = new ii_z_l("MENU", arg_sx);
         z_n.exe_name_s = exe_s; // what Environment.CommandLine names when the exe runs
         form_n = new ixmenu_l(z_n);
@@ -29,7 +30,7 @@ public abstract class MenuForm : IDisposable {
         for (int i = 0; 100 > i && 0 == menu_n.x_scroll_n.scroll_z_mt_p.sw_keyboard; i++) { Application.DoEvents(); Thread.Sleep(10); }
         program_n = menu_n.x_scroll_n.scroll_z_mt_p.program_p;
     }
-    public void Dispose() { if (null != form_n) form_n.Dispose(); }
+    public void Dispose() { if (null != form_n) form_n.Dispose(); form_n = null; }
 
     protected ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
@@ -41,6 +42,7 @@ public abstract class MenuForm : IDisposable {
     }
     protected void click_v(string name_si) {
         MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start + item_n(name_si).line - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
+        menu_n.x_scroll_n.scroll_z_mt_p.sw_focus = z_n.FOCUS_ON_TO_ON_1; // the window has the focus (else the click only focuses it)
         foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu_n, new object[] { e_n });
     }
 }

@@ -30,7 +30,12 @@ public abstract class MenuForm : IDisposable {
         for (int i = 0; 100 > i && 0 == menu_n.x_scroll_n.scroll_z_mt_p.sw_keyboard; i++) { Application.DoEvents(); Thread.Sleep(10); }
         program_n = menu_n.x_scroll_n.scroll_z_mt_p.program_p;
     }
-    public void Dispose() { if (null != form_n) form_n.Dispose(); form_n = null; }
+    public void Dispose() {
+        if (null != form_n) form_n.Dispose();
+        form_n = null;
+        GC.Collect(); // libgdiplus is not thread-safe: the Graphics the forms leave are finalized here, not while a form draws
+        GC.WaitForPendingFinalizers();
+    }
 
     protected ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;

@@ -26,10 +26,10 @@ public class MenuDbTests : MenuForm {
         option_a.Add(db_soft_s);
         return db_soft_s + "_SAMPLE.I";
     }
-    void job_v(string db_soft_s, string job_s, string arg_s = "ZZZZZZ_ABORT=NO") {
+    void job_v(string db_soft_s, string job_s, params string[] arg_sx) {
         string o_s = option_a.Contains(db_soft_s) ? db_soft_s + "_SAMPLE.I" : option_s(db_soft_s);
         File.Delete(abort_s);
-        start_v("JA", "30/600", o_s, job_s, "REAL", "ZZZZZZ_ABORT=NO", arg_s);
+        start_v(new[] { "JA", "30/600", o_s, job_s, "REAL", "ZZZZZZ_ABORT=NO" }.Concat(arg_sx).ToArray());
     }
     void ctrl_v(Keys k) { menu_n.key_down_v(null, new PreviewKeyDownEventArgs(k)); }
     void key_v(string s_si) {

@@ -5,41 +5,58 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
-// (ExtTests and SrvcTests run its programs through start_v, item_n and click_v too)
-public class SectionTests : IDisposable {
-    static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+// the menu window as ixmenu_l.Main makes it, in-process: the tests of the statement interpreter and of the menu's jobs
+public abstract class MenuForm : IDisposable {
+    internal static readonly string data_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+    internal static readonly string exe_s = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "I32MENUU4.exe");
     internal ii_z_l z_n;
-    Form form_n;
+    protected Form form_n;
     internal ii_menu_l menu_n;
     internal ii_program_l program_n;
 
+    // the shipped BIN files (006_I32MENUU4/src/BIN) go to /home/I/BIN as the README's install step puts them
     internal void start_v(params string[] arg_sx) {
-        if (!File.Exists("/home/I/BIN/LANGJAU.TXT")) {
-            Directory.CreateDirectory("/home/I/BIN");
-            File.Copy(Path.Combine(data_s, "LANGJAU.TXT"), "/home/I/BIN/LANGJAU.TXT");
+        foreach (string f in Directory.GetFiles(Path.Combine(data_s, "BIN"), "*", SearchOption.AllDirectories)) {
+            string to_s = "/home/I/BIN" + f.Substring(Path.Combine(data_s, "BIN").Length);
+            Directory.CreateDirectory(Path.GetDirectoryName(to_s));
+            File.Copy(f, to_s, true);
         }
-        arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
+        Dispose();
         z_n = new ii_z_l("MENU", arg_sx);
+        z_n.exe_name_s = exe_s; // what Environment.CommandLine names when the exe runs
         form_n = new ixmenu_l(z_n);
         menu_n = (ii_menu_l)form_n.Controls[0];
         form_n.Show();
         for (int i = 0; 100 > i && 0 == menu_n.x_scroll_n.scroll_z_mt_p.sw_keyboard; i++) { Application.DoEvents(); Thread.Sleep(10); }
         program_n = menu_n.x_scroll_n.scroll_z_mt_p.program_p;
     }
-    public void Dispose() { if (null != form_n) form_n.Dispose(); }
+    public void Dispose() {
+        if (null != form_n) form_n.Dispose();
+        form_n = null;
+        GC.Collect(); // libgdiplus is not thread-safe: the Graphics the forms leave are finalized here, not while a form draws
+        GC.WaitForPendingFinalizers();
+    }
 
     internal ii_data_l item_n(string name_si) {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
         return null;
     }
-    string shown_s(string name_si) {
-        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
+    protected string shown_s(string name_si) {
+        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start + item_n(name_si).line && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
         return null;
     }
     internal void click_v(string name_si) {
-        MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
+        MouseEventArgs e_n = new MouseEventArgs(MouseButtons.Left, 1, item_n(name_si).column * z_n.lang_x_width + 2, (program_n.line_start + item_n(name_si).line - 1) * z_n.lang_y_high + z_n.lang_y_high / 2 + z_n.lang_y_mouse, 0);
+        menu_n.x_scroll_n.scroll_z_mt_p.sw_focus = z_n.FOCUS_ON_TO_ON_1; // the window has the focus (else the click only focuses it)
         foreach (string s in new[] { "OnMouseDown", "OnMouseUp" }) typeof(Control).GetMethod(s, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu_n, new object[] { e_n });
+    }
+}
+
+// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+public class SectionTests : MenuForm {
+    internal new void start_v(params string[] arg_sx) {
+        arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
+        base.start_v(arg_sx);
     }
 
     [Fact] // job 1

@@ -84,6 +84,13 @@ public class MenuDbTests : MenuForm {
         Assert.StartsWith("/home/I/BIN/BAD_SAMPLE.I Error", File.ReadAllText(abort_s));
     }
 
+    [Fact] // issue 3: a bad job code in LANG mode is refused with the code's message
+    public void BadJobCodeIsRefused() {
+        job_v("P15", "1ABC00");
+        Assert.Equal(z_n.SW_ABORT_9, mt.sw_err);
+        Assert.StartsWith("MENU0(1ABC)", File.ReadAllText(abort_s));
+    }
+
     [Theory, InlineData("MRDB"), InlineData("P15")] // job 2
     public void MenuListsItsJobsAndLoadsTheChosenOne(string db_soft_s) {
         job_v(db_soft_s, "SAMP010000");

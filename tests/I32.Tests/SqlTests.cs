@@ -6,7 +6,7 @@ using Xunit;
 public class SqlTests
 {
     // the option file's values, set in option_b's order
-    static ii_z_mt_l open(string db_soft_s)
+    internal static ii_z_mt_l open(string db_soft_s)
     {
         ii_z_l z = new ii_z_l("MENU", new string[0]);
         z.Font_n = z.font_n(z.lang_font_org_s, z.lang_font_org);  // as ii_menu_l sets it

@@ -32,3 +32,5 @@ USE i_sample_r_m_zzzz;
 SOURCE schema.sql;
 USE i_sample_t_m_zzzz;
 SOURCE schema.sql;
+USE i_sample_r_m_zzzz;
+SOURCE sample_time.sql;

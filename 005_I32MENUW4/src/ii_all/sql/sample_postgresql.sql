@@ -34,3 +34,6 @@ SET ROLE i_sample_t_d_zzzz;
 SET search_path TO i_sample_t_m_zzzz;
 \ir schema.sql
 GRANT SELECT ON ALL TABLES IN SCHEMA i_sample_t_m_zzzz TO i_sample_t_i_zzzz;
+SET ROLE i_sample_r_d_zzzz;
+SET search_path TO i_sample_r_m_zzzz;
+\ir sample_time.sql

@@ -158,7 +158,7 @@ for (;;) {
                     // DATA
                     y_b = false;
                 }
-                break;
+                continue;
             }
 
             // # @NAME1=@VALUE1,@NAME2=@VALUE2,@NAME3=@VALUE3

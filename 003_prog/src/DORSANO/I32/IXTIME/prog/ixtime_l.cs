@@ -268,6 +268,9 @@ for (i = 0; z_p.count_s_i(s_menu_a) > i; i += 3) {
     if (1 == z_p.sw_cgi) {
         z_p.menu_security_s = z_p.at_s(s_menu_a, i + 2);
         z_mt_n.cgi_n.password_v();
+        if (! z_p.cgi_password_b) {
+            break;
+        }
     } else {
         // Update
         if (z_p.e2s_b(z_mt_n.jobg_begin_job_s, "")) {
@@ -302,9 +305,11 @@ for (i = 0; z_p.count_s_i(s_menu_a) > i; i += 3) {
     }
     z_mt_n.read_write_all_close_v();
 }
+z_mt_n.program_list_n.del_last_v();
 
 if (0 == z_p.sw_cgi) {
     z_p.job_s = jobg_s;
+    z_mt_n.end_time_s = z_p.date_time_s(z_p.date_time_now_s(), 0);
     z_mt_n.update_time("", "");
     z_mt_n.time_send_v(z_mt_n.jobg_begin_time_s, z_p.job_s, "END", opt_s);
     z_p.err_s = "";

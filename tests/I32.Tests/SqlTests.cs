@@ -5,7 +5,7 @@ using Xunit;
 // (005_I32MENUW4/src/ii_all/sql): MRDB = MariaDB (product L), P15 = PostgreSQL (product P).
 public class SqlTests
 {
-    static ii_z_mt_l open(string db_soft_s)
+    internal static ii_z_mt_l open(string db_soft_s)
     {
         ii_z_l z = new ii_z_l("MENU", new string[0]);
         z.Font_n = z.font_n(z.lang_font_org_s, z.lang_font_org);  // as ii_menu_l sets it

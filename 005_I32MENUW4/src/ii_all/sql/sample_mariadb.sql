@@ -40,3 +40,5 @@ USE i_sample_t_w_zzzz;
 SOURCE sample_work.sql;
 USE i_sample_r_m_zzzz;
 SOURCE sample_chart_print.sql;
+USE i_sample_r_m_zzzz;
+SOURCE sample_time.sql;

@@ -8,7 +8,6 @@ public class SqlTests
     internal static ii_z_mt_l open(string db_soft_s)
     {
         ii_z_l z = new ii_z_l("MENU", new string[0]);
-        z.Font_n = z.font_n(z.lang_font_org_s, z.lang_font_org);  // as ii_menu_l sets it
         ii_z_mt_l mt = new ii_z_mt_l(null, null, z);
         option_v(mt, "localhost", db_soft_s);
         return mt;

@@ -20,7 +20,7 @@ public class ExtTests : IDisposable {
         foreach (string s in new[] { "ICHARTU4.exe", "IPRINTU4.exe", "I32MENUU4.exe", "I32.DataVisualization.dll" })
             File.Copy(data_s("../" + s), "/home/I/BIN/" + (s.StartsWith("I32") ? s : s.Replace(".exe", ".EXE")), true);
         m.start_v("ext_chart.txt", "ZZZZZZ_ABORT=NO");
-        SqlTests.option_v(m.menu_n.x_scroll_n.scroll_z_mt_p, "localhost", "MRDB");
+        Assert.True(m.menu_n.x_scroll_n.scroll_z_mt_p.option_b(SqlTests.option_s("MRDB", "localhost")));
         m.z_n.mm_s = mm_si;
         m.click_v(click_si);
         return TMP + m.z_n.job_s + m.menu_n.x_scroll_n.scroll_z_mt_p.window_s;
@@ -43,7 +43,7 @@ public class ExtTests : IDisposable {
         File.WriteAllText(d_s + "A.TXT", "abc\n");
         m.start_v("ext_files.txt", "D=EXT9_FILES", "ZZZZZZ_ABORT=NO");
         m.click_v("RUN");
-        Assert.Equal("", m.z_n.err_s);
+        Assert.Equal("", m.shown_s(2, 4)); // no message
         Assert.Equal("ABC\n", File.ReadAllText(d_s + "D.TXT"));
         Assert.False(Directory.Exists(d_s + "SUB"));
         m.click_v("LIST");
@@ -59,7 +59,7 @@ public class ExtTests : IDisposable {
         Assert.True(File.Exists(TMP + "EXT9_ZIP.zip"));
         Assert.Equal("abc", File.ReadAllText(d_s + "A.TXT")); // deleted, then unzipped again
         m.click_v("READ");
-        Assert.Equal("", m.z_n.err_s);
+        Assert.Equal("", m.shown_s(2, 4)); // no message
         Assert.Equal(new[] { "Tea & cake", "250", "Green \"tea\"", "3", "1", "1" }, new[] { "TITLE", "PRICE", "NAME", "QTY", "XS", "JS" }.Select(s => m.item_n(s).data_s));
     }
 
@@ -91,7 +91,7 @@ public class ExtTests : IDisposable {
             Assert.Equal("POST /form a=1&b=x y", File.ReadAllText(TMP + "EXT9_POST.TXT"));
         }
         m.click_v("BAD");
-        Assert.StartsWith("GetResponse():", m.z_n.err_s);
+        Assert.StartsWith("GetResponse():", m.shown_s(2, 4)); // the message line
     }
 
     [Fact] // job 4: the menu runs in its own process, with the pty's modem lines (stubs/ptyfix) for Mono's SerialPort
@@ -133,7 +133,7 @@ public class ExtTests : IDisposable {
     [Fact] // job 1
     public void IchartWritesTheDefinitionAndDataAndStartsTheChart() {
         string f_s = chart_v("CHART");
-        Assert.Equal("", m.z_n.err_s);
+        Assert.Equal("", m.shown_s(2, 4)); // no message
         Assert.Equal("T.TEXT=Sales\nX.TITLE=Month\nCHART_TYPE=LINE\nLEGEND_TEXT=Shop A\nCHART_TYPE=COLUMN\nLEGEND_TEXT=Shop B\n", File.ReadAllText(f_s + "ICHARTE91.TXT"));
         Assert.Equal("1\t5\n2\t7\n", File.ReadAllText(f_s + "ICHARTE92.TXT"));
         Assert.Equal("1\t3\n2\t4\n", File.ReadAllText(f_s + "ICHARTE93.TXT"));

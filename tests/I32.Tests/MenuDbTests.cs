@@ -12,22 +12,11 @@ using Xunit;
 public class MenuDbTests : MenuForm {
     static readonly string abort_s = "/home/I/TMP/ZZZZZZ_ABORT.TXT";
 
-    static readonly System.Collections.Generic.HashSet<string> option_a = new System.Collections.Generic.HashSet<string>(); // made in this run
     ii_z_mt_l mt { get { return menu_n.x_scroll_n.scroll_z_mt_p; } }
 
-    // the setup mode runs I_SERVER/SET_I.TXT; its values and pwd32set_s's check value make the option file (README)
-    string option_s(string db_soft_s) {
-        Environment.CurrentDirectory = "/home/I/BIN";
-        start_v("JA", "30/600", "I_SERVER/SET_I.TXT", "DB_SOFT=" + db_soft_s);
-        ii_password_l p = z_n.password_n;
-        string s = string.Join("\t", z_n.lang_system_s, z_n.server_name_s, z_n.system_s, z_n.db_soft_s, z_n.setup_s, z_n.instance_s, z_n.system_name_s,
-            z_n.password_real_s, z_n.password_test_s, z_n.password_link_s, p.pwd32set_s(p.pwd64_s("", z_n.setup_s, z_n.server_name_s)));
-        File.WriteAllText("/home/I/BIN/" + db_soft_s + "_SAMPLE.I", s + "\n");
-        option_a.Add(db_soft_s);
-        return db_soft_s + "_SAMPLE.I";
-    }
+    // the option file that the README's setup step makes (SqlTests.option_s)
     void job_v(string db_soft_s, string job_s, params string[] arg_sx) {
-        string o_s = option_a.Contains(db_soft_s) ? db_soft_s + "_SAMPLE.I" : option_s(db_soft_s);
+        string o_s = SqlTests.option_s(db_soft_s, "localhost");
         File.Delete(abort_s);
         start_v(new[] { "JA", "30/600", o_s, job_s, "REAL", "ZZZZZZ_ABORT=NO" }.Concat(arg_sx).ToArray());
     }
@@ -71,7 +60,7 @@ public class MenuDbTests : MenuForm {
 
     [Theory, InlineData("MRDB"), InlineData("P15")] // job 1
     public void SetupMakesTheOptionFileAndABadCheckIsRefused(string db_soft_s) {
-        option_a.Remove(db_soft_s);
+        SqlTests.option_s(db_soft_s, "localhost", "SampleReal1", true);
         job_v(db_soft_s, "SAMP010000");
         Assert.Equal("SAMPLE", z_n.system_s);
         Assert.Equal("01 Item form", item_n("M1").data_s);

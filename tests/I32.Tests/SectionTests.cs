@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -41,8 +42,9 @@ public abstract class MenuForm : IDisposable {
         foreach (ii_data_l d_n in program_n.da_data_a) if (d_n.name_s == name_si) return d_n;
         return null;
     }
-    protected string shown_s(string name_si) {
-        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == program_n.line_start + item_n(name_si).line && p_n.x == item_n(name_si).column) return p_n.data_s.Trim();
+    protected string shown_s(string name_si) { return shown_s(program_n.line_start + item_n(name_si).line, item_n(name_si).column); }
+    internal string shown_s(int y_i, int x_i) { // what is painted at line y, column x (the message line: 2, 4)
+        foreach (ii_paint_l p_n in program_n.paint_list_n.pa_paint_a) if (p_n.y == y_i && p_n.x == x_i) return p_n.data_s.Trim();
         return null;
     }
     internal void click_v(string name_si) {
@@ -88,10 +90,33 @@ public class SectionTests : MenuForm {
     public void BadOperandStopsWithItsMessageAndNextRunWorks() {
         start_v("section_error.txt", "ZZZZZZ_ABORT=NO");
         click_v("N");
-        Assert.Equal("not numeric \"x\"", z_n.err_s);
-        Assert.Equal(z_n.SW_ERROR_5, menu_n.x_scroll_n.scroll_z_mt_p.sw_err);
+        Assert.Equal("not numeric \"x\"", shown_s(2, 4));
         Assert.Equal("", item_n("M").data_s);
         click_v("M");
         Assert.Equal("ok", item_n("M").data_s);
+    }
+
+    // issue 17: SQL words in file mode, on the database of the setup's option file
+    void sql_v(string db_soft_s, params string[] arg_sx) {
+        start_v(new[] { "section_sql.txt", "ZZZZZZ_ABORT=NO" }.Concat(arg_sx).ToArray());
+        Assert.True(menu_n.x_scroll_n.scroll_z_mt_p.option_b(SqlTests.option_s(db_soft_s, "localhost")), z_n.err_s);
+    }
+
+    [Theory, InlineData("MRDB"), InlineData("P15")]
+    public void SqlFileAddWithAnEncodingAppends(string db_soft_s) {
+        string out_s = Path.Combine(Path.GetTempPath(), "section_sql.txt");
+        File.Delete(out_s);
+        sql_v(db_soft_s, "OUT=" + out_s);
+        click_v("FILE");
+        Assert.Equal("a\nb\n", File.ReadAllText(out_s, System.Text.Encoding.Unicode));
+    }
+
+    [Theory, InlineData("MRDB"), InlineData("P15")]
+    public void SqlRepeatLeftByReturnDoesNotCarryOver(string db_soft_s) {
+        sql_v(db_soft_s);
+        click_v("X");
+        Assert.Equal("x1", item_n("X").data_s);
+        click_v("Y");
+        Assert.Equal("y1", item_n("Y").data_s);
     }
 }

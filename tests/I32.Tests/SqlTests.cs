@@ -1,4 +1,7 @@
 using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 // The database layer (ii_sql_l) through ii_z_mt_l.sql_n, on the sample system SAMPLE that .ci/run sets up
@@ -7,21 +10,25 @@ public class SqlTests
 {
     internal static ii_z_mt_l open(string db_soft_s)
     {
-        ii_z_l z = new ii_z_l("MENU", new string[0]);
-        ii_z_mt_l mt = new ii_z_mt_l(null, null, z);
-        option_v(mt, "localhost", db_soft_s);
+        ii_z_mt_l mt = new ii_z_mt_l(null, null, new ii_z_l("MENU", new string[0]));
+        Assert.True(mt.option_b(option_s(db_soft_s, "localhost")), mt.z_p.err_s);
         return mt;
     }
-    // the option file's values, set in option_b's order (SrvcTests too)
-    internal static void option_v(ii_z_mt_l mt, string server_s, string db_soft_s)
+    // the README's setup step, as a user runs it (once a test host for each file): the setup mode writes
+    // /home/I/BIN/<server>_SAMPLE.I, then named <db_soft>_SAMPLE.I for localhost; gives the name
+    static readonly Dictionary<string, string> made_a = new Dictionary<string, string>(); // file: its password
+    internal static string option_s(string db_soft_s, string server_s, string password_s = "SampleReal1", bool again_b = false)
     {
-        ii_z_l z = mt.z_p;
-        z.server_name_s = server_s;
-        z.system_s = "SAMPLE";
-        mt.set_db_soft_v(db_soft_s);
-        z.setup_s = "SAMPLE";
-        z.password_real_s = z.password_n.pwddb_s("SampleReal1", "_PASSWORD_REAL", "IN");
-        z.password_test_s = z.password_n.pwddb_s("SampleTest1", "_PASSWORD_TEST", "IN");
+        string to_s = ("localhost" == server_s ? db_soft_s : server_s) + "_SAMPLE.I", file_s = "/home/I/BIN/" + server_s + "_SAMPLE.I";
+        string made_s;
+        if (!again_b && made_a.TryGetValue(to_s, out made_s) && made_s == password_s) return to_s;
+        File.Delete(file_s);
+        Process p = Process.Start(new ProcessStartInfo("mono", MenuForm.exe_s + " JA 30/600 I_SERVER/SET_I.TXT DB_SOFT=" + db_soft_s + " SERVER_NAME=" + server_s +
+            " PASSWORD_REAL=" + password_s + " PASSWORD_TEST=SampleTest1") { UseShellExecute = false, WorkingDirectory = "/home/I/BIN" });
+        Assert.True(p.WaitForExit(60000));
+        if ("/home/I/BIN/" + to_s != file_s) File.Copy(file_s, "/home/I/BIN/" + to_s, true);
+        made_a[to_s] = password_s;
+        return to_s;
     }
 
     // a work table of the job's schema (?_WP_?), made afresh with the rows A,1 and B,2

@@ -5,7 +5,7 @@ using System.Text;
 using Xunit;
 
 // issue 8: data/srvc.txt's statements run on a click in file mode against the SRVC service that .ci/run starts here;
-// the server name stays file mode's (this machine's name), the hash's time from SAMPLE on PostgreSQL
+// the option file made by the setup with this machine's name as the server (file mode's), SAMPLE on PostgreSQL
 public class SrvcTests : IDisposable {
     const string SYS_S = "/home/I/I.SAMPLE/";
     readonly SectionTests menu_n = new SectionTests();
@@ -14,10 +14,9 @@ public class SrvcTests : IDisposable {
     string click_s(string item_s, string path_s, string file_s) {
         foreach (string s in new[] { "BIN", "DATA_REAL", "TMP_REAL" }) Directory.CreateDirectory(SYS_S + s);
         menu_n.start_v("srvc.txt", "PATH=" + path_s, "FILE=" + file_s, "ZZZZZZ_ABORT=NO");
-        SqlTests.option_v(menu_n.menu_n.x_scroll_n.scroll_z_mt_p, menu_n.z_n.server_name_s, "P15");
-        menu_n.z_n.err_s = "";
+        Assert.True(menu_n.menu_n.x_scroll_n.scroll_z_mt_p.option_b(SqlTests.option_s("P15", menu_n.z_n.server_name_s)));
         menu_n.click_v(item_s);
-        return menu_n.z_n.err_s;
+        return menu_n.shown_s(2, 4); // the message line
     }
 
     [Fact] // job 1
@@ -44,7 +43,7 @@ public class SrvcTests : IDisposable {
         Assert.Matches("^X1 .*REAL SAMPLE .* srvc_bat.sh$", File.ReadAllText(SYS_S + "TMP_REAL/srvc_bat.out"));
         File.AppendAllText(SYS_S + "BIN/srvc_bat.sh", "exit 3\n");
         menu_n.click_v("BAT");
-        Assert.Equal("SERVER_BAT(srvc_bat.sh)=3", menu_n.z_n.err_s);
+        Assert.Equal("SERVER_BAT(srvc_bat.sh)=3", menu_n.shown_s(2, 4));
     }
 
     [Fact] // job 4

@@ -13,19 +13,13 @@ public class TimeTests : IDisposable {
     const string TMP_S = "/home/I/I.SAMPLE/TMP_REAL/";
     ii_z_mt_l mt;
 
-    // the option file <SERVER>_SAMPLE.I as option_b reads it, its check value made as pwd32check_b tests it
+    // the setup's option file (SqlTests.option_s) where TIME reads it: /home/I/I.SAMPLE/BIN/<SERVER>_SAMPLE.I (README)
     static void option_v(string db_soft_s, string password_real_s) {
         ii_z_l z = new ii_z_l("TIME", new string[0]);
-        z.system_s = z.setup_s = "SAMPLE";
-        string file_s = z.get_bin_path_s() + z.server_name_s + "_SAMPLE.I";
-        z.lang_system_s = "JA";
-        z.server_name_s = "localhost";
-        string[] a = { "JA", "localhost", "SAMPLE", db_soft_s, "SAMPLE", "", "SAMPLE",
-            z.password_n.pwddb_s(password_real_s, "_PASSWORD_REAL", "IN"), z.password_n.pwddb_s("SampleTest1", "_PASSWORD_TEST", "IN"), "",
-            z.password_n.pwd32set_s(z.password_n.pwd64_s("", z.setup_s, z.server_name_s)) };
+        z.system_s = "SAMPLE";
         Directory.CreateDirectory(z.get_bin_path_s());
         Directory.CreateDirectory(TMP_S);
-        File.WriteAllText(file_s, string.Join("\t", a) + "\n");
+        File.Copy("/home/I/BIN/" + SqlTests.option_s(db_soft_s, "localhost", password_real_s), z.get_bin_path_s() + z.server_name_s + "_SAMPLE.I", true);
     }
     void start_v(string db_soft_s) {
         option_v(db_soft_s, "SampleReal1");

@@ -769,6 +769,7 @@ public partial class ii_program_l
     {
         z_p.t_v(z_p.PR, "end_b(");
         if (0 != section("END", END_3)) return false;
+        if (1 == z_p.sw_setup && z_p.SW_OFF_0 == z_mt_p.sw_err) return z_mt_p.option_write_b(); // the setup mode: its option file
         return true;
     }
 }

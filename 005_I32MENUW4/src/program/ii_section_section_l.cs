@@ -5,11 +5,12 @@ public partial class ii_section_l {
     private readonly string[] FLOW_SX = {"CONTINUE_IF", "CONTINUE", "SKIP", "IF", "IF_ERROR"}; // sw_continue = index - 1
     private readonly string[] REPLACE_SX = {"REPLACE_ALL", "REPLACE_ALL2", "REPLACE_PART", "REPLACE_PART2", "REPLACE_PART_ADD", "REPLACE_PART_ADD2", "REPLACE_PART_CHANGE", "REPLACE_PART_CHANGE2", "REPLACE_PART_CANCEL"};
     private ArrayList s_repeat_a = null;
+    private string repeat_at_s = ""; // the SQL_REPEAT statement whose rows s_repeat_a holds (its place and its section)
     private int repeat_i = 0;
 
     public int section(string kind_si, ii_data_l data_ni, int prog_i) {
         z_p.t_v(z_p.SE, "section(");
-        int k;
+        int k, at_i = 0;
         string[] o_sx = new string[7];
         in_kind_s = kind_si;
         in_data_n = data_ni;
@@ -30,7 +31,7 @@ public partial class ii_section_l {
                     sw = RETURN0_29;
                     continue;
                 }
-                k = z_p.prog_n.i;
+                at_i = k = z_p.prog_n.i;
                 while (z_p.length(prog_s) > z_p.prog_n.i && (z_p.is_letter_b(z_p.at_s_c(prog_s, z_p.prog_n.i)) || z_p.is_digit_b(z_p.at_s_c(prog_s, z_p.prog_n.i)) || '_' == z_p.at_s_c(prog_s, z_p.prog_n.i))) z_p.prog_n.i++;
                 w_cmd_s_n.s = z_p.substring3_s(prog_s, k, z_p.prog_n.i - k);
                 cmd2_s = z_p.upper_s(w_cmd_s_n.s);
@@ -110,13 +111,14 @@ public partial class ii_section_l {
                     rc = insert(opt1_s, opt2_s);
                 } else if (z_p.e5s_b(cmd2_s, "SQL_SET", "SQL1", "SQL2", "SQL_REPEAT")) {
                     k = z_p.e2s_b(cmd2_s, "SQL_SET") ? 4 : z_p.e2s_b(cmd2_s, "SQL1") ? 1 : z_p.e2s_b(cmd2_s, "SQL2") ? 2 : 5;
-                    if (!z_p.e2s_b(opt1_s, "") && (5 != k || null == s_repeat_a)) {
+                    if (!z_p.e2s_b(opt1_s, "") && (5 != k || null == s_repeat_a || !z_p.e2s_b(repeat_at_s, z_p.to_i_s(at_i) + prog_s))) {
                         if (0 != z_mt_p.sql_n.sql_usr2(opt1_s, usr_s)) rc = 5;
                         else {
                             z_mt_p.program_p.sql_record_cnt_ix[k] = z_p.db_record_cnt;
                             z_mt_p.program_p.sql_column_cnt_ix[k] = z_p.db_column_cnt;
                             if (5 == k) {
                                 s_repeat_a = new ArrayList(z_mt_p.sql_n.s_sql_a);
+                                repeat_at_s = z_p.to_i_s(at_i) + prog_s;
                                 repeat_i = 0;
                             } else rc = set_names_i(z_mt_p.sql_n.s_sql_a, 0);
                         }
@@ -124,7 +126,7 @@ public partial class ii_section_l {
                     if (5 == k && 0 == rc) sw = SQL_NEXT_8;
                 } else if (z_p.e2s_b(cmd2_s, "SQL_FILE")) {
                     if (!need_b(2)) continue;
-                    add_ot_s = shift_comma_s(opt2_s, 1);
+                    add_ot_s = z_p.trim_s(z_p.split_sx(shift_comma_s(opt2_s, 1), ',')[0]); // the second field alone: OT or ADD
                     encode_s = shift_comma_s(opt2_s, 2);
                     if (0 != z_mt_p.sql_n.sql(z_mt_p.sql_n.s_sql_a, "FILE", z_p.real_test_s, usr_s, "", opt1_s, z_p.split_sx(opt2_s, ',')[0], add_ot_s, encode_s, "")) rc = 5;
                     z_mt_p.program_p.file_record_cnt = z_p.db_record_cnt;

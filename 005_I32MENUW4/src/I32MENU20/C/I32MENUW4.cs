@@ -1983,7 +1983,7 @@ public class ii_menu_l : System.Windows.Forms.ScrollableControl
                 || z_p.e2s_b(z_mt_n.program_p.now_kind_s, "SET"))
                 {
                     z_mt_n.program_p.section_n.section("CLICK", data_ni, 0);
-                    if (!z_p.sw_click_b && z_p.SW_OFF_0 == z_mt_n.sw_err)
+                    if (z_p.sw_click_b || z_p.SW_OFF_0 != z_mt_n.sw_err) // _CLICK's keys or the error's message (as the 006 copy)
                     {
                         z_p.sw_click_b = false;
                         key_press_v();
@@ -2142,6 +2142,8 @@ public class ii_menu_l : System.Windows.Forms.ScrollableControl
         {
             z_mt_n.sw_focus = z_p.FOCUS_ON_TO_ON_1;
         }
+        if (-1 == ixmenu_p.sw_close) ixmenu_p.Close(); // the programs ended before the window was shown (close_v)
+        else ixmenu_p.sw_close = 1;
         try
         {
             if (null != z_mt_n.program_p)

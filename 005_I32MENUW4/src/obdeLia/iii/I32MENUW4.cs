@@ -249,6 +249,8 @@ public partial class ii_program_l
         keyboard_n = new ii_keyboard_l(z_p, z_mt_p);
         paint_list_n = new ii_paint_list_l(z_p, z_mt_p);
         msg_data_n = new ii_data_l(z_p);
+        msg_data_n.length0 = 80; // the message line (display_page_v pads to 80 columns)
+        sw_msg = -1; // no message of the language file yet (main_v shows it when not -1)
         read_nx = new ii_read_l[] { new ii_read_l(z_p), new ii_read_l(z_p) };
         write_nx = new ii_write_l[] { new ii_write_l(z_p), new ii_write_l(z_p) };
         serialport_nx = new ii_serialport_l[2];
@@ -262,6 +264,7 @@ public partial class ii_program_l
         xm_xml_a = new ArrayList(); xm_json_a = new ArrayList();
         // BEGIN,STOP_BEFORE,STOP_AFTER,END,SQL,COLOR,JUDGE / START / SET(0)
         for (i = BEGIN_0; JUDGE_6 >= i; i++) z_p.add_da(da_etc_a, new ii_data_l(z_p));
+        z_p.at_da(da_etc_a, JUDGE_6).length0 = z_p.at_da(da_etc_a, JUDGE_6).length1 = 1; // the JUDGE answer (one digit)
         z_p.add_da(da_data_a, new ii_data_l(z_p));
         z_p.add_da(da_set_a, new ii_data_l(z_p));
         set_data_data_s = find_name_kind_s = section_nld_kind_s = sql_select_s = find_char_s = find_char_not_s = find_char_last_s = find_char_last_not_s = find_count_s = "";

@@ -148,7 +148,7 @@ public class ii_sql2i_l
                 //connection文字列作成
                 System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
                 login_n.Add ( "User ID" , sql2_user_id_s ?? "" );
-                login_n.Add ( "Password" , sql2_z_mt_p.sql_char_s ( passwd_si ) ?? "" );
+                login_n.Add ( "Password" , passwd_si ?? "" );
                 connection = connection + login_n.ConnectionString + ";" ;
 
                 // 接続

@@ -174,9 +174,18 @@ public class MenuDbTests : MenuForm {
             Assert.Contains("ZZZZZZ_ARG_PERSON=USER1", child_sx("ZZZZ010121"));
             key_v("USER2"); key_v("PASS2"); // expired
             Assert.Equal("PASSWORD", program_n.now_kind_s);
-            Assert.Contains("ZZZZZZ_ARG_PERSON=USER2", child_sx("ZZZZ010121"));
+            string[] a_sx = child_sx("ZZZZ010121");
+            Assert.Contains("ZZZZZZ_ARG_PERSON=USER2", a_sx);
+            start_v(a_sx); // the password change: the current password, then the new one twice
+            key_v("WRONG");
+            Assert.Equal("wrong password", item_n("MESSAGE").data_s);
+            key_v("PASS2"); key_v("NEW2"); key_v("NEW2");
+            start_v("JA", "30/600", db_soft_s + "_SAMPLE.I", "SAMP010002", "REAL", "ZZZZZZ_ABORT=NO");
+            key_v("USER2"); key_v("NEW2");
+            Assert.Equal("DATA", program_n.now_kind_s);
         } finally {
             sql_s("UPDATE ?M?_I_SECURITY_TABLE SET SYSTEM_ERROR_COUNT=0");
+            sql_s("UPDATE ?M?_I_SECURITY_TABLE SET SYSTEM_PASSWORD='xYA2+ksCo%,P[o?B',SYSTEM_PASSWORD_LIMIT_DATE='20000101' WHERE SYSTEM_PERSON='USER2'");
         }
     }
 
@@ -184,7 +193,7 @@ public class MenuDbTests : MenuForm {
     public void HelperKeysStartTheMenuAgainWithTheJobAndTheLogin(string db_soft_s) {
         job_v(db_soft_s, "SAMP010002");
         key_v("USER1"); key_v("PASS1");
-        string[] f1_sx = null;
+        string[] f1_sx = null, f3_sx = null, f4_sx = null;
         foreach (var k in new[] { Tuple.Create(Keys.F1, "ZZZZ010101"), Tuple.Create(Keys.F2, "SAMP0100"), Tuple.Create(Keys.F3, "ZZZZ010201"), Tuple.Create(Keys.F4, "ZZZZ010111") }) {
             menu_n.key_down_v(null, new PreviewKeyDownEventArgs(k.Item1));
             string[] a_sx = child_sx(k.Item2);
@@ -192,6 +201,8 @@ public class MenuDbTests : MenuForm {
                 "ZZZZZZ_ARG_PERSON_NAME=Sample#SUser", "ZZZZZZ_ARG_SECURITY=PERSON" }, a_sx.Take(9).ToArray());
             Assert.StartsWith("ZZZZZZ_ARG_PASS=", a_sx[9]);
             if (null == f1_sx) f1_sx = a_sx;
+            if (Keys.F3 == k.Item1) f3_sx = a_sx;
+            if (Keys.F4 == k.Item1) f4_sx = a_sx;
         }
         Assert.Equal(new[] { "ZZZZZZ_ARG_BEGIN_ENTER=BEGIN_ENTER", "ZZZZZZ_ARG_JOB=SAMP010002" }, f1_sx.Skip(10).ToArray());
         start_v(f1_sx); // within the PASS token's 10 s the help job opens logged in, without the login form
@@ -199,6 +210,11 @@ public class MenuDbTests : MenuForm {
         Assert.Equal("DATA", program_n.now_kind_s);
         Assert.Equal("SAMP010002", item_n("JOB").data_s);
         Assert.Equal("Item form (login)", item_n("MENU").data_s);
+        start_v(f3_sx); // F3: SAMP010002 runs SAMP010001's program
+        Assert.Equal("DATA=ITEM_CODE{4}", item_n("P2").data_s);
+        start_v(f4_sx); // F4: every menu row
+        string[] m_sx = sql_s("SELECT CONCAT(SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,' ',SYSTEM_MENU) FROM ?M?_I_MENU_TABLE WHERE SYSTEM_LANG='JA' ORDER BY 1").Split(',');
+        Assert.Equal(m_sx, m_sx.Select((s, i) => item_n("M" + (i + 1)).data_s));
     }
 
     [Theory, InlineData("MRDB"), InlineData("P15")] // job 6

@@ -34,6 +34,9 @@ SOURCE sample_rows.sql;
 USE i_sample_t_m_zzzz;
 SOURCE schema.sql;
 SOURCE sample_rows.sql;
+-- the password change ZZZZ010121 (user O of its permission ZZZZ) saves the person's new password
+GRANT UPDATE(SYSTEM_PASSWORD,SYSTEM_PASSWORD_LIMIT_DATE,SYSTEM_ERROR_COUNT) ON i_sample_r_m_zzzz.ZZZZZZ_I_SECURITY_TABLE TO 'I_SAMPLE_R_O_ZZZZ'@'%';
+GRANT UPDATE(SYSTEM_PASSWORD,SYSTEM_PASSWORD_LIMIT_DATE,SYSTEM_ERROR_COUNT) ON i_sample_t_m_zzzz.ZZZZZZ_I_SECURITY_TABLE TO 'I_SAMPLE_T_O_ZZZZ'@'%';
 USE i_sample_r_w_zzzz;
 SOURCE sample_work.sql;
 USE i_sample_t_w_zzzz;

@@ -31,11 +31,13 @@ SET search_path TO i_sample_r_m_zzzz;
 \ir schema.sql
 \ir sample_rows.sql
 GRANT SELECT ON ALL TABLES IN SCHEMA i_sample_r_m_zzzz TO i_sample_r_i_zzzz;
+GRANT UPDATE(SYSTEM_PASSWORD,SYSTEM_PASSWORD_LIMIT_DATE,SYSTEM_ERROR_COUNT) ON ZZZZZZ_I_SECURITY_TABLE TO i_sample_r_o_zzzz; -- the password change ZZZZ010121
 SET ROLE i_sample_t_d_zzzz;
 SET search_path TO i_sample_t_m_zzzz;
 \ir schema.sql
 \ir sample_rows.sql
 GRANT SELECT ON ALL TABLES IN SCHEMA i_sample_t_m_zzzz TO i_sample_t_i_zzzz;
+GRANT UPDATE(SYSTEM_PASSWORD,SYSTEM_PASSWORD_LIMIT_DATE,SYSTEM_ERROR_COUNT) ON ZZZZZZ_I_SECURITY_TABLE TO i_sample_t_o_zzzz; -- the password change ZZZZ010121
 SET ROLE i_sample_r_d_zzzz;
 SET search_path TO i_sample_r_m_zzzz;
 \ir sample_time.sql

@@ -124,7 +124,7 @@ public class ExtTests : IDisposable {
             s.click_v("SEND");
             s.z_n.test_s = m.z_n.test_s;
             s.click_v("SEND");
-            for (int i = 0; 500 > i && "" == m.item_n("FROM").data_s; i++) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+            for (int i = 0; 500 > i && "" == m.item_n("FROM").data_s; i++) Thread.Sleep(10); // no painting here: the timer thread paints (libgdiplus is not thread-safe)
         }
         Assert.Equal("message 3", m.item_n("MSG").data_s);
         Assert.Equal(Environment.MachineName.ToUpper(), m.item_n("FROM").data_s);

@@ -1463,17 +1463,12 @@ public partial class ii_z_mt_l
 	public bool option_write_b()
 	{
 
-		ii_write_l write_n=new ii_write_l( z_p );
 		string file_s=z_p.get_bin_path_s()+z_p.substring2_s( z_p.exe_option_s,z_p.last_index2c_i(z_p.exe_option_s,' ')+1 );
 
-		if( !write_n.open_b( file_s,"OT","" ) )
-			return false;
-		bool rc_b=write_n.write_b( string.Join( "\t",new string[] { z_p.lang_system_s,z_p.server_name_s,z_p.system_s,z_p.db_soft_s,z_p.setup_s,
-			z_p.instance_s,z_p.system_name_s,z_p.password_real_s,z_p.password_test_s,z_p.password_link_s,
-			z_p.password_n.pwd32set_s( z_p.password_n.pwd64_s("",z_p.setup_s,z_p.server_name_s) ) } ) );
-		write_n.write_close_v();
 		trace_v( 1,"*(OPTION)*"+file_s );
-		return rc_b;
+		return z_p.write_b( file_s,"OT","",string.Join( "\t",new string[] { z_p.lang_system_s,z_p.server_name_s,z_p.system_s,z_p.db_soft_s,
+			z_p.setup_s,z_p.instance_s,z_p.system_name_s,z_p.password_real_s,z_p.password_test_s,z_p.password_link_s,
+			z_p.password_n.pwd32set_s( z_p.password_n.pwd64_s("",z_p.setup_s,z_p.server_name_s) ) } ) );
 	}
 
 

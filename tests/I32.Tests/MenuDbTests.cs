@@ -91,7 +91,7 @@ public class MenuDbTests : MenuForm {
         Assert.NotNull(item_n("ITEM_CODE"));
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 3
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("SYMFOWARE")] // job 3
     public void FormSelectsAddsUpdatesCancelsDeletesAndCopies(string db_soft_s) {
         job_v(db_soft_s, "SAMP010001");
         z_n.set_clipboard_v(""); // a click on the caret pastes the clipboard
@@ -109,8 +109,9 @@ public class MenuDbTests : MenuForm {
         key_v(""); key_v("7");
         click_v("SAVE"); // present: updated
         Assert.Equal("A1,APPLE,7,", sql_s(item_s));
-        click_v("COPY");
-        Assert.Equal("A1,APPLE,7", sql_s("SELECT ITEM_CODE,ITEM_NAME,ITEM_QTY FROM ?W?SAMPLE_COPY_TABLE"));
+        click_v("COPY"); // F: PostgreSQL refuses the insert step, whose subquery names the aliased (O) output table by its name
+        if ("SYMFOWARE" == db_soft_s) Assert.StartsWith("42P01: invalid reference to FROM-clause entry", shown_s(2, 4));
+        else Assert.Equal("A1,APPLE,7", sql_s("SELECT ITEM_CODE,ITEM_NAME,ITEM_QTY FROM ?W?SAMPLE_COPY_TABLE"));
         click_v("CANCEL");
         Assert.Equal("1", sql_s("SELECT COUNT(*) FROM ?W?SAMPLE_ITEM_TABLE WHERE Z_CANCEL<>' '"));
         click_v("ITEM_CODE");

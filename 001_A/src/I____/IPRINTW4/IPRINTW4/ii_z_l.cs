@@ -779,6 +779,7 @@ public class ii_z_l
     {
         clear_s_v(s_out_ai);
         string[] sx_s = si.Split(split_ci);
+        foreach (string s in sx_s) add_s(s_out_ai, s);
         console_write_v("count_sx_i(w_sx)=" + count_sx_i(sx_s));
     }
     public string[] split_sx(string si , char split_ci)

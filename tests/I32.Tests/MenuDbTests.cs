@@ -32,6 +32,15 @@ public class MenuDbTests : MenuForm {
         return string.Join(",", mt.sql_n.s_sql_a.ToArray());
     }
 
+    // the rows a list program (PROGRAM=OUTPUT) shows on its page; with all_b those of every page from it, F6 to the next
+    string[] rows_sx(bool all_b = false) {
+        string[] a_sx = program_n.paint_list_n.pa_paint_a.Cast<ii_paint_l>().Where(p => p.y > program_n.click_data_top && p.y < program_n.click_data_bottom
+            && "" != p.data_s.Trim()).Select(p => p.data_s.Trim()).ToArray();
+        int page_i = program_n.page_now;
+        if (all_b) ctrl_v(Keys.F6);
+        return !all_b || page_i == program_n.page_now ? a_sx : a_sx.Concat(rows_sx(true)).ToArray();
+    }
+
     // a child the menu started (mono I32MENUU4.exe JA ... <job> REAL ...): its arguments once it holds its window file
     // ($WINDOWnn$.$$$, ii_z_mt_l.window_begin_b); it is then ended and its slot freed
     [DllImport("libc")] static extern int readlink(string path_s, byte[] buf_bx, int size_i);
@@ -200,32 +209,37 @@ public class MenuDbTests : MenuForm {
         Assert.Equal("DATA", program_n.now_kind_s);
         Assert.Equal("SAMP010002", item_n("JOB").data_s);
         Assert.Equal("Item form (login)", item_n("MENU").data_s);
-        start_v(f3_sx); // F3: SAMP010002 runs SAMP010001's program
-        Assert.Equal("DATA=ITEM_CODE{4}", item_n("P2").data_s);
-        start_v(f4_sx); // F4: every menu row
-        string[] m_sx = sql_s("SELECT CONCAT(SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,' ',SYSTEM_MENU) FROM ?M?_I_MENU_TABLE WHERE SYSTEM_LANG='JA' ORDER BY 1").Split(',');
-        Assert.Equal(m_sx, m_sx.Select((s, i) => item_n("M" + (i + 1)).data_s));
+        // a menu row beyond the sample's 12 and a program of more than 60 lines: SAMP010002's own rows, then SAMP010001's
+        sql_s("INSERT INTO ?M?_I_MENU_TABLE(SYSTEM_LANG,SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,SYSTEM_MENU) VALUES('JA','ZZZZ','99','99','99','Own job')");
+        for (int i = 1; 60 >= i; i++) sql_s("INSERT INTO ?M?_I_PROGRAM_TABLE(SYSTEM_JOB,SYSTEM_SEQ,SYSTEM_PROGRAM) VALUES('SAMP010002'," + i + ",'* own line " + i + "')");
+        try {
+            start_v(f3_sx); // F3: SAMP010002 runs SAMP010001's program, its last line on the last page
+            Assert.Equal("* own line 1", rows_sx()[0]);
+            string[] p_sx = rows_sx(true);
+            Assert.Equal(60 + int.Parse(sql_s("SELECT COUNT(*) FROM ?M?_I_PROGRAM_TABLE WHERE SYSTEM_JOB='SAMP010001'")), p_sx.Length);
+            Assert.Equal("DATA=ITEM_CODE{4}", p_sx[61]);
+            Assert.StartsWith("CLICK=REPLACE_ALL{?_WX?SAMPLE_COPY_TABLE}", p_sx.Last());
+            ctrl_v(Keys.F5); // the page before
+            Assert.Equal(p_sx[(program_n.page_max - 2) * program_n.form_max], rows_sx()[0]);
+            start_v(f4_sx); // F4: every menu row
+            string[] m_sx = sql_s("SELECT CONCAT(SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,' ',SYSTEM_MENU) FROM ?M?_I_MENU_TABLE WHERE SYSTEM_LANG='JA' ORDER BY 1").Split(',');
+            Assert.Equal(13, m_sx.Length);
+            Assert.Equal(m_sx, rows_sx(true));
+        } finally {
+            sql_s("DELETE FROM ?M?_I_MENU_TABLE WHERE SYSTEM_MENU0='ZZZZ' AND SYSTEM_MENU1='99'");
+            sql_s("DELETE FROM ?M?_I_PROGRAM_TABLE WHERE SYSTEM_JOB='SAMP010002'");
+        }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 6
+    [Theory, InlineData("MRDB"), InlineData("P15")] // job 6 (F5/F6 page the program source of job 5)
     public void KeysCopyPasteScrollAndPrint(string db_soft_s) {
-        job_v(db_soft_s, "ZZZZ010201", "ZZZZZZ_ARG_JOB=SAMP010001"); // the program source: 60 lines, 200 wide
+        job_v(db_soft_s, "ZZZZ010201", "ZZZZZZ_ARG_JOB=SAMP010001"); // the program source: a list, 200 wide
         ctrl_v(Keys.Control | Keys.A);
         Assert.Contains("DATA=ITEM_CODE{4}", z_n.get_clipboard_s());
-        int y_i = program_n.scroll_y_offset;
-        ctrl_v(Keys.F5);
-        Assert.True(program_n.scroll_y_offset < y_i);
-        y_i = program_n.scroll_y_offset;
-        ctrl_v(Keys.F6);
-        Assert.True(program_n.scroll_y_offset > y_i);
         ctrl_v(Keys.F8);
         Assert.True(0 < program_n.scroll_x_offset);
         ctrl_v(Keys.F7);
         Assert.Equal(0, program_n.scroll_x_offset);
-        z_n.set_clipboard_v("X");
-        ctrl_v(Keys.Control | Keys.V);
-        key_v("");
-        Assert.Equal("X", item_n("OK").data_s);
         // Ctrl+P: the print dialog (accepted here) and PrintDocument to the default printer, cups-pdf in .ci/run
         string pdf_s = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
         DateTime t0 = DateTime.Now.AddSeconds(-1);
@@ -236,5 +250,10 @@ public class MenuDbTests : MenuForm {
         ctrl_v(Keys.Control | Keys.P);
         for (int i = 0; 200 > i && !printed_b(); i++) Thread.Sleep(100);
         Assert.True(printed_b());
+        job_v(db_soft_s, "SAMP010001"); // Ctrl+V into the item form's first input
+        z_n.set_clipboard_v("X");
+        ctrl_v(Keys.Control | Keys.V);
+        key_v("");
+        Assert.Equal("X", item_n("ITEM_CODE").data_s);
     }
 }

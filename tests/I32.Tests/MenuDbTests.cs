@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Xunit;
 
 // issue 6: the menu's database jobs in LANG mode (I32MENUU4 JA 30/600 <option file> <job> REAL ...) on the sample
-// system SAMPLE (005_I32MENUW4/src/ii_all/sql), MRDB = MariaDB, P15 = PostgreSQL
+// system SAMPLE (005_I32MENUW4/src/ii_all/sql), MRDB = MariaDB, P15 = PostgreSQL, D3 = Firebird (job 3)
 public class MenuDbTests : MenuForm {
     static readonly string abort_s = "/home/I/TMP/ZZZZZZ_ABORT.TXT";
 
@@ -91,7 +91,7 @@ public class MenuDbTests : MenuForm {
         Assert.NotNull(item_n("ITEM_CODE"));
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 3
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")] // job 3
     public void FormSelectsAddsUpdatesCancelsDeletesAndCopies(string db_soft_s) {
         job_v(db_soft_s, "SAMP010001");
         z_n.set_clipboard_v(""); // a click on the caret pastes the clipboard

@@ -15,7 +15,8 @@ public class SqlTests
         return mt;
     }
     // the README's setup step, as a user runs it (once a test host for each file): the setup mode writes
-    // /home/I/BIN/<server>_SAMPLE.I, then named <db_soft>_SAMPLE.I for localhost; gives the name
+    // /home/I/BIN/<server>_SAMPLE.I, then named <db_soft>_SAMPLE.I for localhost; gives the name. Firebird (D...):
+    // the database file under the instance folder /home
     static readonly Dictionary<string, string> made_a = new Dictionary<string, string>(); // file: its password
     internal static string option_s(string db_soft_s, string server_s, string password_s = "SampleReal1", bool again_b = false)
     {
@@ -24,7 +25,7 @@ public class SqlTests
         if (!again_b && made_a.TryGetValue(to_s, out made_s) && made_s == password_s) return to_s;
         File.Delete(file_s);
         Process p = Process.Start(new ProcessStartInfo("mono", MenuForm.exe_s + " JA 30/600 I_SERVER/SET_I.TXT DB_SOFT=" + db_soft_s + " SERVER_NAME=" + server_s +
-            " PASSWORD_REAL=" + password_s + " PASSWORD_TEST=SampleTest1") { UseShellExecute = false, WorkingDirectory = "/home/I/BIN" });
+            " PASSWORD_REAL=" + password_s + " PASSWORD_TEST=SampleTest1" + ('D' == db_soft_s[0] ? " INSTANCE=/home" : "")) { UseShellExecute = false, WorkingDirectory = "/home/I/BIN" });
         Assert.True(p.WaitForExit(60000));
         if ("/home/I/BIN/" + to_s != file_s) File.Copy(file_s, "/home/I/BIN/" + to_s, true);
         made_a[to_s] = password_s;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Xunit;
 
 // issue 6: the menu's database jobs in LANG mode (I32MENUU4 JA 30/600 <option file> <job> REAL ...) on the sample
-// system SAMPLE (005_I32MENUW4/src/ii_all/sql), MRDB = MariaDB, P15 = PostgreSQL, SYMFOWARE = F on PostgreSQL, D3 = Firebird (job 3)
+// system SAMPLE (005_I32MENUW4/src/ii_all/sql), MRDB = MariaDB, P15 = PostgreSQL, SYMFOWARE = F on PostgreSQL, D3 = Firebird (jobs 3 to 5)
 public class MenuDbTests : MenuForm {
     static readonly string abort_s = "/home/I/TMP/ZZZZZZ_ABORT.TXT";
 
@@ -151,7 +151,7 @@ public class MenuDbTests : MenuForm {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 4
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")] // job 4
     public void LoginChecksCountsLocksAndSendsAnExpiredPersonToThePasswordChange(string db_soft_s) {
         string count_s = "SELECT SYSTEM_ERROR_COUNT FROM ?M?_I_SECURITY_TABLE WHERE SYSTEM_PERSON='USER1'";
         job_v(db_soft_s, "SAMP010002");
@@ -188,7 +188,7 @@ public class MenuDbTests : MenuForm {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 5
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")] // job 5
     public void HelperKeysStartTheMenuAgainWithTheJobAndTheLogin(string db_soft_s) {
         job_v(db_soft_s, "SAMP010002");
         key_v("USER1"); key_v("PASS1");
@@ -222,7 +222,8 @@ public class MenuDbTests : MenuForm {
             ctrl_v(Keys.F5); // the page before
             Assert.Equal(p_sx[(program_n.page_max - 2) * program_n.form_max], rows_sx()[0]);
             start_v(f4_sx); // F4: every menu row
-            string[] m_sx = sql_s("SELECT CONCAT(SYSTEM_MENU0,SYSTEM_MENU1,SYSTEM_MENU2,SYSTEM_MENU3,' ',SYSTEM_MENU) FROM ?M?_I_MENU_TABLE WHERE SYSTEM_LANG='JA' ORDER BY 1").Split(',');
+            string[] m_sx = sql_s("SELECT " + mt.db_n.cl_s + string.Join(mt.db_n.c_s, "SYSTEM_MENU0", "SYSTEM_MENU1", "SYSTEM_MENU2", "SYSTEM_MENU3", "' '", "SYSTEM_MENU")
+                + mt.db_n.cr_s + " FROM ?M?_I_MENU_TABLE WHERE SYSTEM_LANG='JA' ORDER BY 1").Split(',');
             Assert.Equal(13, m_sx.Length);
             Assert.Equal(m_sx, rows_sx(true));
         } finally {

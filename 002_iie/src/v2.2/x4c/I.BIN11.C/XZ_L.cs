@@ -997,11 +997,10 @@ public int command(string s_si) {
 }
 public int command2(string s_si, string s2_si) {
 	if (os_c == 'W') {
-		process("cmd", "/c " + s_si, true);
+		return process("cmd", "/c " + s_si, true);
 	} else {
-		process("sh", "-c \"" + s_si + "\"", true);
+		return process("sh", "-c \"" + s_si + "\"", true);
 	}
-	return 0;
 }
 public int compare(ii_zz_l s_ni, string s1_si, char type_ci, int sw_great_ii, int sw_e_ii, int sw_less_ii, string s2_si) {
 	s_ni.s = "?";
@@ -2014,7 +2013,7 @@ public byte[] to_utf8_yx(string si) {
 }
 public byte[] to_encode_yx(string si, string encode_si) {
 	try {
-		return System.Text.Encoding.UTF8.GetBytes(si);
+		return System.Text.Encoding.GetEncoding(encode_s(encode_si)).GetBytes(si);
 	} catch (System.Exception) {
 		return null;
 	}

@@ -169,7 +169,6 @@ for (;;) {
                 if (! common_set_data_n(name_ss.s, value_ss.s)) {
                     y_b = false;
                 }
-                break;
             }
         }
         return y_b;

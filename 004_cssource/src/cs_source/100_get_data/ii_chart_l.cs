@@ -284,7 +284,7 @@ public class ii_chart_l {
         WriteSetting("(X,X2,Y,Y2)","MAXIMUM","DOUBLE","","軸の最大値を設定します。");
         WriteSetting("(X,X2,Y,Y2)","MAXIMUM_AUTO_SIZE","FLOAT","","グラフエリアの割合として示される、軸の最大サイズを設定します。この値は自動レイアウトアルゴリズムで使用されます。");
         WriteSetting("(X,X2,Y,Y2)","MINIMUM","DOUBLE","","軸の最小値を設定します。");
-        WriteSetting("(X,X2,Y,Y2)","MINOR_GRID","MAJOR_GRIDK",".","軸の補助グリッド線の属性の指定に使用されるGridオブジェクトを設定します。");
+        WriteSetting("(X,X2,Y,Y2)","MINOR_GRID","MAJOR_GRID",".","軸の補助グリッド線の属性の指定に使用されるGridオブジェクトを設定します。");
         WriteSetting("(X,X2,Y,Y2)","MINOR_TICK_MARK","MAJOR_TICK_MARK",".","軸の補助目盛りのプロパティの設定に使用されるTickMarkオブジェクトを設定します。");
         WriteSetting("(X,X2,Y,Y2)","NAME","STRING","","軸の名前を設定します。(ChartNamedElement.Nameをオーバーライドします。)");
         WriteSetting("(X,X2,Y,Y2)","SCALE_BREAK_STYLE","SCALE_BREAK_STYLE",".","軸のスケール区切りのスタイルを設定します。");

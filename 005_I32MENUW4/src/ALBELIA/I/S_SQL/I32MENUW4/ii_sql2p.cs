@@ -99,8 +99,10 @@ if(!sql2_z_p.e2s_b(login_si,"") && sql2_z_p.e2c_b(sql2_z_p.db_c,'I'))
 s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 if(SQL2_OFF_0 == sql2_sw_sql)
  {
- sql2_sw_sql = SQL2_ON_1;
- s += "User ID=" + sql2_user_id_s + ";Password=" + passwd_si + ";";
+ System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
+ login_n.Add("User ID", sql2_user_id_s);
+ login_n.Add("Password", passwd_si);
+ s += login_n.ConnectionString + ";";
  exception_s = "ConnectionString";
  Connection_n.ConnectionString = s;
  exception_s = "Open()";
@@ -108,6 +110,7 @@ if(SQL2_OFF_0 == sql2_sw_sql)
  exception_s = "CreateComand()";
  Command_n = Connection_n.CreateCommand();
  Command_n.CommandTimeout = sql2_z_p.timeout_sql;
+ sql2_sw_sql = SQL2_ON_1;
  }
 
 if(sql2_z_p.starts_with_b(command_si,"FILE"))
@@ -212,7 +215,7 @@ while(true){
   if(0<= sql2_z_p.index2sx_i(dbtype_sx,DataReader_n.GetDataTypeName(sql2_column)))
    {
     s = sql2_z_p.date_time_s(DataReader_n.GetDateTime(sql2_column),0);
-    if(sql2_z_p.e2s_b(DataReader_n.GetDataTypeName(sql2_column),"DATE")) s = sql2_z_p.substring3_s(s,0,8);
+    if(sql2_z_p.e2s_b(sql2_z_p.upper_s(DataReader_n.GetDataTypeName(sql2_column)),"DATE")) s = sql2_z_p.substring3_s(s,0,8);
    }
   else
    {
@@ -308,7 +311,7 @@ if(1== sql2_sw_transaction)
    else
    {sql2_z_mt_p.trace_v(0,":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
     Transaction_n.Rollback();}
- }catch(Exception) {} // when it was closed, ignore
+ }catch(Exception e_n) {if(sql2_z_p.COMMIT == commit_ii) {rc = sql2_z_p.SW_ERROR_5; sql2_z_p.err_s = sql2_z_p.message_s(e_n);}} // a failed commit to the caller; a failed rollback leaves nothing committed
    sql2_sw_transaction = 0;
  }
 return rc;

@@ -2770,6 +2770,8 @@ namespace C2Sharp
 											click_set_bottom = set_line;
 										}
 
+										if (IxW <= ii_Ix_c) break;///for
+
 										if (-1 == click_set_top) click_set_top = click_set_bottom = 2;
 										if (-1 != data_input_end_cnt
 										 && ' ' == z_p.at_da(da_data_a, data_input_end_cnt).mark2_c)

@@ -355,11 +355,18 @@ public partial class ii_program_l
         {
             if (1 == sw_tran)
             {
-                z_mt_p.sql_n.sql_usr2("COMMIT TRANSACTION", z_p.inp_out_s);
-                sw_tran = 0;
+                if (0 != z_mt_p.sql_n.sql_usr2("COMMIT TRANSACTION", z_p.inp_out_s))
+                {
+                    sw_msg = z_mt_p.txt_ng_xxxx;
+                    i_ok = ERR_7;
+                }
+                else sw_tran = 0;
             }
-            data_to_sql0_v();
-            return 0; // 正常
+            if (ERR_7 != i_ok)
+            {
+                data_to_sql0_v();
+                return 0; // 正常
+            }
         }
         if (ERR_MSG_6 >= i_ok)
         {

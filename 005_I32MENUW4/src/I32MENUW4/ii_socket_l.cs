@@ -109,8 +109,8 @@ public class ii_socket_l
                 message_byte = z_p.to_utf8_yx(message_sx);//fs_s全長
                 try
                 {client_n.Send(message_byte, message_byte.Length, SocketFlags.None);}
-                catch (Exception e) { z_p.err_s = z_p.err_s + "(" + computer_name_s + ")" + z_p.message_s(e); rc_i = 1; continue; }
-                if (null != client_n) client_n.Shutdown(SocketShutdown.Both);//データ送受信の中止//通信をシャットダウン
+                catch (Exception e) { z_p.err_s = z_p.err_s + "(" + computer_name_s + ")" + z_p.message_s(e); rc_i = 1; skip_b = true; }
+                if (!skip_b && null != client_n) client_n.Shutdown(SocketShutdown.Both);//データ送受信の中止//通信をシャットダウン
             }
             if (null != client_n) { client_n.Close(); client_n = null; }
             if (++i_i >= z_p.count_sx_i(name_sx)) break;

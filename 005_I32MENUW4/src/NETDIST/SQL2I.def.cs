@@ -143,7 +143,6 @@ public class ii_sql2i_l
 
             if ( SQL2_OFF_0 == sql2_sw_sql ) {
 
-                sql2_sw_sql = SQL2_ON_1;
 
                 //connection文字列作成
                 System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
@@ -162,6 +161,8 @@ public class ii_sql2i_l
                 exception_s = "CreateComand()";
                 Command_n = Connection_n.CreateCommand();
                 Command_n.CommandTimeout = sql2_z_p.timeout_sql;
+
+                sql2_sw_sql = SQL2_ON_1;
             }
 
 
@@ -433,7 +434,11 @@ public class ii_sql2i_l
                     sql2_z_mt_p.trace_v(0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
                     Transaction_n.Rollback();
                 }
-            }catch (System.Exception) {
+            }catch (System.Exception e_li) {
+                if ( sql2_z_p.COMMIT == commit_ii ) { // a failed rollback leaves nothing committed: the caller keeps its error
+                    sql2_z_p.err_s = sql2_z_p.message_s ( e_li ) ;
+                    rc_i = sql2_z_p.SW_ERROR_5;
+                }
             }
 
             sql2_sw_transaction = 0 ;

@@ -83,8 +83,10 @@ namespace iiSQL2
                  string s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
                 if ( SQL2_OFF_0 == sql2_sw_sql )
                 {
-                    sql2_sw_sql = SQL2_ON_1;
-                    s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s + "User ID=" + sql2_user_id_s + ";Password=" + passwd_si + ";";
+                    System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
+                    login_n.Add( "User ID", sql2_user_id_s );
+                    login_n.Add( "Password", passwd_si );
+                    s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s + login_n.ConnectionString + ";";
                     exception_s = "ConnectionString";
                     Connection_n.ConnectionString = s;
                     exception_s = "Open()";
@@ -92,6 +94,7 @@ namespace iiSQL2
                     exception_s = "CreateComand()";
                     Command_n = Connection_n.CreateCommand();
                     Command_n.CommandTimeout = sql2_z_p.timeout_sql;
+                    sql2_sw_sql = SQL2_ON_1;
                 }
                 if ( sql2_z_p.starts_with_b( command_si, "FILE" ) )
                 {
@@ -308,8 +311,12 @@ namespace iiSQL2
                         Transaction_n.Rollback();
                     }
                 }
-                catch ( Exception )
+                catch ( Exception e )
                 {
+                    if( sql2_z_p.COMMIT == commit_ii ){ // a failed rollback leaves nothing committed: the caller keeps its error
+                        sql2_z_p.err_s = "transaction:" + sql2_z_p.message_s( e );
+                        rc_i = sql2_z_p.SW_ERROR_5;
+                    }
                 }
                 sql2_sw_transaction = 0;
             }

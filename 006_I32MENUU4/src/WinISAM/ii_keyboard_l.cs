@@ -746,6 +746,7 @@ public int key_down_v( System.Windows.Forms.Keys Keys_ni,bool shift_bi,bool cont
             form-=z_p.form_length( z_p.at_c(c_key_a,unicode) ) ;
             if( z_p.is_surrogate_b(z_p.at_c( c_key_a,unicode )) && 0<unicode )
                unicode-- ;
+            form_old=z_p.form_length( z_p.at_c(c_key_a,unicode) ) ;
             before_si=1 ;
            }
         }

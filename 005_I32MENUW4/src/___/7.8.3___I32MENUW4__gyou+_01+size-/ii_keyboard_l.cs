@@ -290,6 +290,7 @@ public class ii_keyboard_l {
             form-=z_p.form_length(z_p.at_c(c_key_a,unicode));
             if(z_p.is_surrogate_b(z_p.at_c(c_key_a,unicode))
             &&0<unicode)unicode--;
+            form_old=z_p.form_length(z_p.at_c(c_key_a,unicode));
             ii=1;
           }
       if((z_p.e2k_b(keys,Keys.Delete)||1==ii)

@@ -93,7 +93,7 @@ z_p.t_v(z_p.PR,"display_v)2");
 		}
 			s=z_p.pad_start_s(s,data_ni.length0);
 			if(data_ni.length0<z_p.length(s)) s=z_p.pad_start_s("",data_ni.length0,'?');
-			if(-1!=(i=z_p.last_index2c_i(s,'.'))) {
+			if(0==data_ni.length2 && -1!=(i=z_p.last_index2c_i(s,'.'))) {
 				for(i=z_p.length(s)-1; 0<i; i--) {
 					if('0'==z_p.at_s_c(s,i)) s=z_p.substring3_s(s,0,i);
 					else if('.'==z_p.at_s_c(s,i)) {

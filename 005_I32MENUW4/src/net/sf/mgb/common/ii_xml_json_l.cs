@@ -88,9 +88,9 @@ public class ii_xml_json_l {
                 if ('\"' == xml_json_c) {
                     if (2 != sw_quote) { // 1と2の状態で2の場合は変化なし
                         sw_quote = sw_quote == 0 ? 1 : 0;
-                    } else if ('\'' == xml_json_c) {
-                        if (1 != sw_quote) sw_quote = sw_quote == 0 ? 2 : 0;
                     }
+                } else if ('\'' == xml_json_c && (KEY2 == psw || VALUE2 == psw)) {
+                    if (1 != sw_quote) sw_quote = sw_quote == 0 ? 2 : 0;
                 }
 
                 if (0 == sw_quote) {
@@ -144,6 +144,7 @@ public class ii_xml_json_l {
                             if (KEY2 == psw) {
                                 key2_v();
                                 psw = VALUE2;
+                                continue;
                             }
                         }
 
@@ -266,7 +267,7 @@ public class ii_xml_json_l {
     private void key2_v() {
         key2_s = replace_s(key2_s);
         name2_cnt = z_p.count_s_i(s_xml_json_name_a) - 1;
-        for (; -1 < name2_cnt; name2_cnt--) if (z_p.e2s_b(z_p.upper_s(key_s), z_p.at_s(s_xml_json_name_a, name2_cnt))) break; // データ存在をチェック
+        for (; -1 < name2_cnt; name2_cnt--) if (z_p.e2s_b(z_p.upper_s(z_p.trim_s(key2_s)), z_p.at_s(s_xml_json_name_a, name2_cnt))) break; // データ存在をチェック
         key2_s = "";
     }
 

@@ -87,7 +87,6 @@ return sql2_z_p.command2( add_si,sql2_z_mt_p.password_s( login_si));}
 connection_s           = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 
 if( SQL2_OFF_0 == sql2_sw_sql){
-sql2_sw_sql            = SQL2_ON_1;
 connection_s = connection_s + "User ID="+ sql2_user_id_s +";";
 connection_s = connection_s + "Password="+ sql2_z_mt_p.sql_char_s( passwd_si)+";";
 exception_s            = "ConnectionString";
@@ -96,7 +95,8 @@ exception_s            = "Open()";
 Connection_n.Open();
 exception_s            = "CreateComand()";
 Command_n              = Connection_n.CreateCommand ();
-Command_n.CommandTimeout=sql2_z_p.timeout_sql;}
+Command_n.CommandTimeout=sql2_z_p.timeout_sql;
+sql2_sw_sql            = SQL2_ON_1;}
 
 if( sql2_z_p.starts_with_b( command_si, "FILE")){
 sql2_sw_file           = SQL2_ON_1;
@@ -181,7 +181,7 @@ state_i                = state_row_end_i;}else{
 if( DataReader_n.IsDBNull( sql2_column)) work_s = ""; else
 if( -1 != sql2_z_p.index2sx_i( dbtype_sx, DataReader_n.GetDataTypeName( sql2_column))){
 work_s                 = sql2_z_p.date_time_s( DataReader_n.GetDateTime( sql2_column),0);
-if( sql2_z_p.e2s_b( DataReader_n.GetDataTypeName( sql2_column),"DATE")) work_s = sql2_z_p.substring3_s( work_s,0,8);
+if( sql2_z_p.e2s_b( sql2_z_p.upper_s( DataReader_n.GetDataTypeName( sql2_column)),"DATE")) work_s = sql2_z_p.substring3_s( work_s,0,8);
 }else{
 work_s                 = sql2_z_p.trim_end_s( DataReader_n.GetValue( sql2_column).ToString());
 if( sql2_z_p.e2s_b( work_s ,"System.Byte[]")){
@@ -249,7 +249,7 @@ else {
 sql2_z_mt_p.trace_v( 0,":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
 Transaction_n.Rollback();}
 
-}catch(Exception e_ni) { }
+}catch(Exception e_ni) { if( sql2_z_p.COMMIT == commit_ii){ sql2_z_p.err_s = "Commit():" + sql2_z_p.message_s(e_ni); rc = sql2_z_p.SW_ERROR_5; }}
 sql2_sw_transaction=0;}
 return rc;
 }

@@ -168,7 +168,10 @@ public class ii_receive_l
     if (z_p.sw_beep == 2) z_p.sw_beep = 0;
     try {
       if (Socket_n != null) {
-        Socket_n.Shutdown(SocketShutdown.Both);
+        try {
+          Socket_n.Shutdown(SocketShutdown.Both);
+        } catch(Exception) {
+        }
         Socket_n.Close();
   }
     } catch(Exception) {

@@ -268,6 +268,11 @@ public partial class ii_program_l {
                     return false;
                 }
 
+            } else {
+                i2_i = z_p.to_int_check(z_p.at_s(z_mt_p.sql_n.s_sql_a, 5), '+', 5, 0);
+                if (i2_i > 4) {
+                    return false;
+                }
             }
 
             if (!z_p.e2s_b(z_p.at_s(z_mt_p.sql_n.s_sql_a, 4), "")) {
@@ -280,10 +285,10 @@ public partial class ii_program_l {
                     save_s = save_s + " ";
                 }
                 if (!z_p.e2s_b(pwd_s, save_s)) {
+                    if (i2_i < 5) {
+                        z_mt_p.sql_n.sql_dbo_zzzz1("UPDATE " + z_mt_p.sql_n.m_real_dbo_zzzzzz_s() + "_I_SECURITY_TABLE SET " + sql_s + ",SYSTEM_ERROR_COUNT=SYSTEM_ERROR_COUNT+1 WHERE SYSTEM_PERSON=" + z_mt_p.sql_char_s(person_s));
+                    }
                     if (z_p.sw_cgi == 0) {
-                        if (i2_i < 5) {
-                            z_mt_p.sql_n.sql_dbo_zzzz1("UPDATE " + z_mt_p.sql_n.m_real_dbo_zzzzzz_s() + "_I_SECURITY_TABLE SET " + sql_s + ",SYSTEM_ERROR_COUNT=SYSTEM_ERROR_COUNT+1 WHERE SYSTEM_PERSON=" + z_mt_p.sql_char_s(person_s));
-                        }
                         i2_i = i2_i + 1;
 
                         display_v("" + z_p.to_i_s(i2_i) + "/5", 2, 6 + (z_p.at_da(z_p.da_security_a, PASSWORD_1).column) + z_mt_p.txt_password_cnt, 3, i2_i >= 5 ? 'R' : 'N');
@@ -527,6 +532,9 @@ public partial class ii_program_l {
                 first_i = first_i - second_i;
             } else if (z_p.at_s_c(s_si, i2_i) == '*') {
                 first_i = first_i * second_i;
+            } else if (second_i == 0) {
+                z_p.err_s = "zero divide (" + s_si + ")";
+                return false;
             } else {
                 first_i = first_i / second_i;
             }

@@ -1201,7 +1201,7 @@ get_d = _pmx_s(get_s,z_p.real_test_s,z_p.inp_out_s,job_permission_s,job_part_s);
 sw_i = SET_NULL_6;
 break;
 } else if (z_p.e5s_b(key1_s,"_W_I","_W_INP","_W_O","_W_OUT")) {
-get_d = _pmx_s(z_p.real_test_s,get_s,z_p.substring3_s(get_s,3,1),job_permission_s,job_part_s);
+get_d = _pmx_s(get_s,z_p.real_test_s,z_p.substring3_s(get_s,3,1),job_permission_s,job_part_s);
 sw_i = SET_NULL_6;
 break;
 } else if (z_p.e3s_b(key1_s,"_W_REAL","_W_TEST")) {
@@ -1770,7 +1770,7 @@ get_d = z_mt_p.db_n.find1_s+(z_p.e4c_b(z_p.db_c,'D','M','P') ? work_s[1] : work_
 get_d = func_date_s(work_s[0],0);
 }
 } else if (couined_i == 7) {
-get_d = work_s[2]+" <input type=\"text\" name=\""+z_p.lower_s(work_s[0])+"\" value=\""+get_data_s("#"+work_s[0])+"\" size=\""+work_s[1]+"\" maxlength=\""+work_s[1]+"\">";
+get_d = work_s[2]+" <input type=\"text\" name=\""+z_p.lower_s(work_s[0])+"\" value=\""+System.Net.WebUtility.HtmlEncode(get_data_s("#"+work_s[0]))+"\" size=\""+work_s[1]+"\" maxlength=\""+work_s[1]+"\">";
 } else if (couined_i == 8) {
 if (z_p.starts_with_b(get_s,"_REPEAT(")) {
 get_d = (z_p.db_c != 'O' ? (z_p.db_c != 'M' ? "REPEAT" : "REPLICATE")+z_p.DUMMY_S : "RPAD")+"("+(z_p.db_c == 'O' ? work_s[0]+",LENGTH("+work_s[0]+")*"+work_s[1]+"," : "")+work_s[0]+(z_p.db_c != 'O' ? ","+work_s[1] : "")+")";
@@ -2010,7 +2010,7 @@ break;
 if (z_p.starts_with_b(get_s,"_EXE_PARAMETER")) {
 get_d = "";
 i = z_p.to_int_check(z_p.substring2_s(get_s,14),'-',0,1);
-if (!z_p.return_b) {
+if (z_p.return_b) {
 if (0 < i) {
 if (null != z_p.parameter_sx) {
 if (i-1 < z_p.count_sx_i(z_p.parameter_sx)) {
@@ -2110,9 +2110,11 @@ get_d = "";
 i = i-1;
 get_d = z_p.at_s(s_sql0_a,i);
 }
+if (0 != sql_column_cnt_ix[0]) {
 i = 1+i%sql_column_cnt_ix[0];
 if (z_p.count_da_i(da_data_a) > i) {
 type_c_ni.c = z_p.at_s_c(z_p.at_da(da_data_a,i).type1_s,0);
+}
 }
 sw_i = SET_NULL_6;
 break;
@@ -2370,9 +2372,11 @@ if (z_p.count_s_i(z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).s_sql0_a) >= i
 i = i-1;
 get_d = z_p.at_s(z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).s_sql0_a,i);
 }
+if (0 != z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).sql_column_cnt_ix[0]) {
 i = 1+i%z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).sql_column_cnt_ix[0];
-if (z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).z_p.count_da_i(da_data_a) > i) {
+if (z_p.count_da_i(z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).da_data_a) > i) {
 type_c_ni.c = z_p.at_s_c(z_p.at_da(z_p.at_pr(z_mt_p.program_list_n.pr_a,program_i).da_data_a,i).type1_s,0);
+}
 }
 break;
 }

@@ -89,7 +89,6 @@ public class ii_sql2i_l {
 
             String sSQLString = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
             if (SQL2_OFF_0 == sql2_sw_sql) {
-                sql2_sw_sql = SQL2_ON_1;
                 exception_s = "ConnectionString";
                 // ここで、ＩＤ・パスワード・リストアを実施するＤＢ等指定して
                 Connection_n.ConnectionString = sSQLString +
@@ -100,6 +99,7 @@ public class ii_sql2i_l {
                 exception_s = "CreateComand()";
                 Command_n = Connection_n.CreateCommand();
                 Command_n.CommandTimeout = sql2_z_p.timeout_sql;
+                sql2_sw_sql = SQL2_ON_1;
             }
             if (sql2_z_p.starts_with_b(command_si, "FILE")) {
                 sql2_sw_file = SQL2_ON_1;
@@ -309,7 +309,12 @@ public class ii_sql2i_l {
                     sql2_z_mt_p.trace_v(0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
                     Transaction_n.Rollback();
                 }
-            } catch (Exception ) {}
+            } catch (Exception e) {
+                if (sql2_z_p.COMMIT == commit_ii) { // a failed rollback leaves nothing committed: the caller keeps its error
+                    sql2_z_p.err_s = sql2_z_p.message_s(e);
+                    rc = sql2_z_p.SW_ERROR_5;
+                }
+            }
             sql2_sw_transaction = 0;
         }
         return rc;

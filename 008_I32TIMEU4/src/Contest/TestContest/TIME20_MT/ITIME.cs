@@ -441,7 +441,7 @@ public class ii_cgi_l
 			console_write_v("Content-Type: text/html;");
 			console_write_v("");
 			console_write_v("<!DOCTYPE html>"
-			         + "<html lang=\"" + (cgi_z_p.length(s_si) <= begin+7 ? "ja" : cgi_z_p.lower_s(cgi_z_p.substring3_s(s_si,begin+5,2))) + "\">"
+			         + "<html lang=\"" + (cgi_z_p.length(s_si) <= begin+7 ? "ja" : System.Net.WebUtility.HtmlEncode(cgi_z_p.lower_s(cgi_z_p.substring3_s(s_si,begin+5,2)))) + "\">"
 				     + "<head>"
 				     + "<meta charset=\"UTF-8\">");
 				     
@@ -584,7 +584,6 @@ public class ii_cgi_l
 						{
 							cgi_z_mt_p.name_value_b(name_n, value_n, name_dec_si_sx[ip]);
 							if( !common_set_data_n(name_n.s, value_n.s) )  sw_b = false;
-							break;
 						}
 					}
 				}
@@ -726,7 +725,7 @@ public class ii_cgi_l
 		console_write_v("<div class=\"red\">");
 		console_write_v("********************************************************************************<br>");
 		console_write_v("**********************( program error )********************************************<br>");
-		console_write_v(s_si + "<br>");
+		console_write_v(System.Net.WebUtility.HtmlEncode(s_si) + "<br>");
 		console_write_v("********************************************************************************<br>");
 		console_write_v("********************************************************************************</div>");
 
@@ -740,13 +739,13 @@ public class ii_cgi_l
 		form_b = true;
 
 		body_v();
-		console_write_v("<form action=\"" + cgi_z_p.substring2_s(cgi_z_p.cgi_info_s,begin) + "\" method=\"post\">");          // temporary
+		console_write_v("<form action=\"" + System.Net.WebUtility.HtmlEncode(cgi_z_p.substring2_s(cgi_z_p.cgi_info_s,begin)) + "\" method=\"post\">");          // temporary
 		console_write_v("<input type=\"hidden\" name=\"_job\" value=\"" + cgi_z_p.lower_s(cgi_z_p.job_cgi_s) + "\">");
 		console_write_v("<br>" + s_si);
 		if( cgi_z_p.e4s_b(cgi_z_p.menu_security_s,"J","P","A") )
 		{
 			console_write_v("<br>PERSON <input type=\"text\" name=\"_person\" size=\"8\" maxlength=\"8\"");
-			console_write_v(" value=\"" + cgi_z_p.person_cgi_s + "\">");
+			console_write_v(" value=\"" + System.Net.WebUtility.HtmlEncode(cgi_z_p.person_cgi_s) + "\">");
 			console_write_v("PASSWORD <input type=\"password\" name=\"_password\" size=\"16\" maxlength=\"16\">");
 		}
 		else console_write_v("<br><br>");

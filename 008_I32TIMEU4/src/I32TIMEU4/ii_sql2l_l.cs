@@ -78,8 +78,10 @@ public class ii_sql2l_l
 
 			string					connection_s	=	sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if( SQL2_OFF_0 == sql2_sw_sql ){
-				sql2_sw_sql							= SQL2_ON_1;
-				connection_s						+= "User ID=" + user_id_si + ";Password=" + passwd_si + ";";
+				System.Data.Common.DbConnectionStringBuilder	login_n	= new System.Data.Common.DbConnectionStringBuilder();
+				login_n.Add( "User ID", user_id_si );
+				login_n.Add( "Password", passwd_si );
+				connection_s						+= login_n.ConnectionString + ";";
 				exception_s							= "ConnectionString";
 				Connection_n.ConnectionString		= connection_s;
 				exception_s							= "Open()";
@@ -87,6 +89,7 @@ public class ii_sql2l_l
 				exception_s							= "CreateComand()";
 				Command_n							= Connection_n.CreateCommand();
 				Command_n.CommandTimeout			= sql2_z_p.timeout_sql;
+				sql2_sw_sql							= SQL2_ON_1;
 			}
 
 			if( sql2_z_p.starts_with_b( command_si, "FILE" ) ){
@@ -284,7 +287,11 @@ public class ii_sql2l_l
 					sql2_z_mt_p.trace_v( 0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:" );
 					Transaction_n.Rollback();
 				}
-			}catch( Exception ){
+			}catch( Exception e ){
+				if( sql2_z_p.COMMIT == commit_ii ){ // a failed rollback leaves nothing committed: the caller keeps its error
+					sql2_z_p.err_s						= sql2_z_p.message_s( e );
+					rc_i								= sql2_z_p.SW_ERROR_5;
+				}
 			}
 			sql2_sw_transaction						= 0;
 		}

@@ -78,7 +78,6 @@ public class ii_sql2m_l
 
 			string					connection_s	= sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 			if( SQL2_OFF_0 == sql2_sw_sql ){
-				sql2_sw_sql							= SQL2_ON_1;
 				connection_s						+= "User ID=" + user_id_si + ";Password=" + sql2_z_mt_p.sql_char_s( passwd_si ) + ";";
 				exception_s							= "ConnectionString";
 				Connection_n.ConnectionString		= connection_s;
@@ -87,6 +86,7 @@ public class ii_sql2m_l
 				exception_s							= "CreateComand()";
 				Command_n							= Connection_n.CreateCommand();
 				Command_n.CommandTimeout			= sql2_z_p.timeout_sql;
+				sql2_sw_sql							= SQL2_ON_1;
 			}
 
 			if( sql2_z_p.starts_with_b( command_si, "FILE" ) ){
@@ -167,9 +167,9 @@ public class ii_sql2m_l
 				string						value_s;
 				if( ((IDataRecord)DataReader_n).IsDBNull( sql2_column ) ){
 					value_s					= "";
-				}else	if( -1 != sql2_z_p.index2sx_i( dbtype_sx ,((IDataRecord)DataReader_n).GetDataTypeName( sql2_column ) ) ){
+				}else	if( -1 != sql2_z_p.index2sx_i( dbtype_sx ,((IDataRecord)DataReader_n).GetDataTypeName( sql2_column ) ) && typeof( DateTime ) == ((IDataRecord)DataReader_n).GetFieldType( sql2_column ) ){
 					value_s					= sql2_z_p.date_time_s( ((IDataRecord)DataReader_n).GetDateTime( sql2_column ), 0 );
-					if( sql2_z_p.e2s_b( ((IDataRecord)DataReader_n).GetDataTypeName( sql2_column ), "DATE" ) ) value_s = sql2_z_p.substring3_s( value_s, 0, 8 );
+					if( sql2_z_p.e2s_b( sql2_z_p.upper_s( ((IDataRecord)DataReader_n).GetDataTypeName( sql2_column ) ), "DATE" ) ) value_s = sql2_z_p.substring3_s( value_s, 0, 8 );
 				}else{
 					value_s					= sql2_z_p.trim_end_s( ((IDataRecord)DataReader_n).GetValue( sql2_column ).ToString() );
 					if( sql2_z_p.e2s_b( value_s, "System.Byte[]" ) ){
@@ -286,7 +286,11 @@ public class ii_sql2m_l
 					sql2_z_mt_p.trace_v( 0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:" );
 					Transaction_n.Rollback();
 				}
-			}catch( Exception ){
+			}catch( Exception e ){
+				if( sql2_z_p.COMMIT == commit_ii ){ // a failed rollback leaves nothing committed: the caller keeps its error
+					sql2_z_p.err_s						= "Transaction:" + sql2_z_p.message_s( e );
+					rc_i								= sql2_z_p.SW_ERROR_5;
+				}
 			}
 			sql2_sw_transaction						= 0;
 		}

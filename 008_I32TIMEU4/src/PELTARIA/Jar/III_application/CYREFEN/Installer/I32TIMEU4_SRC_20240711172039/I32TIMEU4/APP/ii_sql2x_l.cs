@@ -139,7 +139,6 @@ public class ii_sql2x_l
 
 			if( SQL2_OFF_0 == sql2_sw_sql )
 			{
-				sql2_sw_sql				= SQL2_ON_1;
 			    tx2_s					= tx_s;
 
 				tx_s = tx2_s
@@ -154,6 +153,7 @@ public class ii_sql2x_l
 				exception_s				= "CreateComand()";
 										Command_n		= Connection_n.CreateCommand();
 										Command_n.CommandTimeout	= sql2_z_p.timeout_sql;
+				sql2_sw_sql				= SQL2_ON_1;
 			}
 
 		// FILE
@@ -419,6 +419,10 @@ public class ii_sql2x_l
 		}
 		catch( System.Exception e_n )
 		{
+			if (sql2_z_p.COMMIT == commit_ii) { // a failed rollback leaves nothing committed: the caller keeps its error
+				sql2_z_p.err_s	= sql2_z_p.message_s( e_n );
+				rc				= sql2_z_p.SW_ERROR_5;
+			}
 		}
 			sql2_sw_transaction		= 0;
 		}

@@ -85,7 +85,6 @@ public class ii_sql2h_l {
 
             String sSQLString = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
             if (SQL2_OFF_0 == sql2_sw_sql) {
-                sql2_sw_sql = SQL2_ON_1;
                 exception_s = "ConnectionString";
                 // ここで、ＩＤ・パスワード・リストアを実施するＤＢ等指定して
                 Connection_n.ConnectionString = sSQLString +
@@ -94,6 +93,7 @@ public class ii_sql2h_l {
                         "\";";
                 exception_s = "Open()";
                 Connection_n.Open();
+                sql2_sw_sql = SQL2_ON_1;
                 exception_s = "CreateComand()";
                 Command_n = Connection_n.CreateCommand();
                 Command_n.CommandTimeout = sql2_z_p.timeout_sql;
@@ -302,7 +302,12 @@ public class ii_sql2h_l {
                     sql2_z_mt_p.trace_v(0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
                     Transaction_n.Rollback();
                 }
-            } catch (Exception ) {}
+            } catch (Exception e) {
+                if (sql2_z_p.COMMIT == commit_ii) { // a failed rollback leaves nothing committed: the caller keeps its error
+                    sql2_z_p.err_s = sql2_z_p.message_s(e);
+                    rc = sql2_z_p.SW_ERROR_5;
+                }
+            }
             sql2_sw_transaction = 0;
         }
         return rc;

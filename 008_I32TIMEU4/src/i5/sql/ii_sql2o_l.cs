@@ -120,16 +120,17 @@ public class ii_sql2o_l
 	  //Connection_n.Open() < sql2_sw_sql
 	  string connection_string_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 	  if (SQL2_OFF_0 == sql2_sw_sql) {
-		sql2_sw_sql = SQL2_ON_1;
 
-		connection_string_s = connection_string_s +
-			"User ID=" + sql2_user_id_s + ";" +
-			"Password=" + passwd_si + ";";
+		System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
+		login_n.Add("User ID", sql2_user_id_s);
+		login_n.Add("Password", passwd_si);
+		connection_string_s = connection_string_s + login_n.ConnectionString + ";";
 
 		exception_s = "ConnectionString";
 		Connection_n.ConnectionString = connection_string_s;
 		exception_s = "Open()";
 		Connection_n.Open();
+		sql2_sw_sql = SQL2_ON_1;
 		exception_s = "CreateComand()";
 		Command_n = Connection_n.CreateCommand();
 
@@ -242,7 +243,7 @@ public class ii_sql2o_l
 		    uc_s = "";
 		  } else if (-1 != sql2_z_p.index2sx_i(dbtype_sx, DataReader_n.GetDataTypeName(sql2_column))) {
 		    uc_s = sql2_z_p.date_time_s(DataReader_n.GetDateTime(sql2_column), 0);
-		    if (sql2_z_p.e2s_b(DataReader_n.GetDataTypeName(sql2_column), "DATE")) {  // 2千暦対応
+		    if (sql2_z_p.e2s_b(sql2_z_p.upper_s(DataReader_n.GetDataTypeName(sql2_column)), "DATE")) {  // 2千暦対応
 		      uc_s = sql2_z_p.substring3_s(uc_s, 0, 8);
 			}
 		  } else {
@@ -379,7 +380,11 @@ public class ii_sql2o_l
 		  sql2_z_mt_p.trace_v(0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
 		  Transaction_n.Rollback();
 		}
-	  } catch (Exception) {
+	  } catch (Exception ex) {
+		if (sql2_z_p.COMMIT == commit_ii) { // a failed rollback leaves nothing committed: the caller keeps its error
+			sql2_z_p.err_s = "transaction():" + sql2_z_p.message_s(ex);
+			z_rc = sql2_z_p.SW_ERROR_5;
+		}
 	  }
 	  sql2_sw_transaction = 0;
 	}
@@ -523,16 +528,17 @@ public class ii_sql2p_l
 	  //Connection_n.Open() < sql2_sw_sql
 	  string connection_string_s = sql2_connection1_s + sql2_restore_db_s + sql2_connection2_s;
 	  if (SQL2_OFF_0 == sql2_sw_sql) {
-		sql2_sw_sql = SQL2_ON_1;
 
-		connection_string_s = connection_string_s +
-			"User ID=" + sql2_user_id_s + ";" +
-			"Password=" + passwd_si + ";";
+		System.Data.Common.DbConnectionStringBuilder login_n = new System.Data.Common.DbConnectionStringBuilder();
+		login_n.Add("User ID", sql2_user_id_s);
+		login_n.Add("Password", passwd_si);
+		connection_string_s = connection_string_s + login_n.ConnectionString + ";";
 
 		exception_s = "ConnectionString";
 		Connection_n.ConnectionString = connection_string_s;
 		exception_s = "Open()";
 		Connection_n.Open();
+		sql2_sw_sql = SQL2_ON_1;
 		exception_s = "CreateComand()";
 		Command_n = Connection_n.CreateCommand();
 
@@ -644,7 +650,7 @@ public class ii_sql2p_l
 		    uc_s = "";
 		  } else if (-1 != sql2_z_p.index2sx_i(dbtype_sx, DataReader_n.GetDataTypeName(sql2_column))) {
 		    uc_s = sql2_z_p.date_time_s(DataReader_n.GetDateTime(sql2_column), 0);
-		    if (sql2_z_p.e2s_b(DataReader_n.GetDataTypeName(sql2_column), "DATE")) {  // 2千暦対応
+		    if (sql2_z_p.e2s_b(sql2_z_p.upper_s(DataReader_n.GetDataTypeName(sql2_column)), "DATE")) {  // 2千暦対応
 		      uc_s = sql2_z_p.substring3_s(uc_s, 0, 8);
 			}
 		  } else {
@@ -756,7 +762,11 @@ public class ii_sql2p_l
 		  sql2_z_mt_p.trace_v(0, ":#####(ROLLBACK TRANSACTION)" + s_i + "#####:");
 		  Transaction_n.Rollback();
 		}
-	  } catch (Exception) {
+	  } catch (Exception ex) {
+		if (sql2_z_p.COMMIT == commit_ii) { // a failed rollback leaves nothing committed: the caller keeps its error
+			sql2_z_p.err_s = "transaction():" + sql2_z_p.message_s(ex);
+			z_rc = sql2_z_p.SW_ERROR_5;
+		}
 	  }
 	  sql2_sw_transaction = 0;
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Collections;
 using IBM.Data.DB2;
 using MySql.Data.MySqlClient;
@@ -100,7 +101,10 @@ public int sql(ArrayList s_data_ai,string command_si,
 
 	string conn	=sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
 	if(SQL2_OFF_0 == sql2_sw_sql){//open
-		conn	+=("User ID="+sql2_user_id_s+";Password=")+passwd_si+";";
+		DbConnectionStringBuilder cred_b = new DbConnectionStringBuilder();
+		cred_b.Add("User ID",sql2_user_id_s);
+		cred_b.Add("Password",passwd_si);
+		conn	+=cred_b.ConnectionString+";";
 		exception_s="ConnectionString";
 		Connection_n.ConnectionString=conn;
 		exception_s="Open()";
@@ -325,7 +329,12 @@ public int transaction(int commit_ii,string s_i)
 			sql2_z_mt_p.trace_v(0,":#####(ROLLBACK TRANSACTION)"+s_i+"#####:");
 			Transaction_n.Rollback();
 		}
-		}catch(System.Exception){}
+		}catch(System.Exception e_ni){
+			if( sql2_z_p.COMMIT == commit_ii ){ // a failed rollback leaves nothing committed: the caller keeps its error
+				sql2_z_p.err_s="transaction:"+sql2_z_p.message_s(e_ni);
+				ret_i	=sql2_z_p.SW_ERROR_5;
+			}
+		}
 		sql2_sw_transaction=0;
 	}
 	return ret_i;

@@ -95,7 +95,12 @@ public int sql(ArrayList s_data_ai,string command_si,
 
 	string conn	=sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
 	if(SQL2_OFF_0 == sql2_sw_sql){//open
-		conn	+=("User ID="+sql2_user_id_s+";Password=")+passwd_si+";";
+		System.Text.StringBuilder cs_b=new System.Text.StringBuilder();
+		System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(cs_b,"User ID",sql2_user_id_s);
+		cs_b.Append(";");
+		System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(cs_b,"Password",passwd_si);
+		cs_b.Append(";");
+		conn	+=cs_b.ToString();
 		exception_s="ConnectionString";
 		Connection_n.ConnectionString=conn;
 		exception_s="Open()";
@@ -211,7 +216,7 @@ public int sql(ArrayList s_data_ai,string command_si,
 				DataReader_n.GetDataTypeName(sql2_column))){
 				s_xx	=sql2_z_p.date_time_s(
 						DataReader_n.GetDateTime(sql2_column),0);
-				if(sql2_z_p.e2s_b(DataReader_n.GetDataTypeName(sql2_column),"DATE"))
+				if(sql2_z_p.e2s_b(sql2_z_p.upper_s(DataReader_n.GetDataTypeName(sql2_column)),"DATE"))
 					s_xx	=sql2_z_p.substring3_s(s_xx,0,8);
 			}else{
 				s_xx	=sql2_z_p.trim_end_s(DataReader_n.GetValue(sql2_column).ToString());
@@ -312,7 +317,12 @@ public int transaction(int commit_ii,string s_i)
 			sql2_z_mt_p.trace_v(0,":#####(ROLLBACK TRANSACTION)"+s_i+"#####:");
 			Transaction_n.Rollback();
 		}
-		}catch(System.Exception){}
+		}catch(System.Exception e_ni){
+			if(sql2_z_p.COMMIT ==commit_ii){ // a failed rollback leaves nothing committed: the caller keeps its error
+				sql2_z_p.err_s="Commit():"+sql2_z_p.message_s(e_ni);
+				ret_i=sql2_z_p.SW_ERROR_5;
+			}
+		}
 		sql2_sw_transaction=0;
 	}
 	return ret_i;

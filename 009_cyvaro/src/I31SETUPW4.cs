@@ -472,6 +472,9 @@ public class ii_z_l {
     public void split_s_v ( System.Collections.ArrayList s_out_ai,  string si, char split_ci ) {
         clear_s_v( s_out_ai );
         string[] w_sx = si.Split( split_ci );
+        for ( int w_i = 0; w_i < count_sx_i( w_sx ); w_i++ ) {
+            add_s( s_out_ai, w_sx[ w_i ] );
+        }
         console_write_v( "count_sx_i(w_sx)=" + count_sx_i( w_sx ) );
     }
     public string[] split_sx ( string si,  char split_ci ) {
@@ -1183,11 +1186,10 @@ public class ii_z_l {
     }
     public int command2 ( string s_si,  string s2_si ) {
         if ( 'W' == os_c ) {
-            process( "cmd",  "/c " + s_si, true );
+            return process( "cmd",  "/c " + s_si, true );
         } else {
-            process( "sh",  "-c \"" + s_si + "\"", true );
+            return process( "sh",  "-c \"" + s_si + "\"", true );
         }
-        return 0;
     }
     public int compare ( ii_zz_l s_ni,  string s1_si,  char type_ci,  int sw_great_ii,  int sw_e_ii,  int sw_less_ii,  string s2_si ) {
         s_ni.s = "?";
@@ -2403,7 +2405,7 @@ public class ii_z_l {
     }
     public byte[] to_encode_yx ( string si,  string encode_si ) {
         try {
-            return System.Text.Encoding.UTF8.GetBytes( si );
+            return Encoding.GetEncoding( encode_s( encode_si ) ).GetBytes( si );
         } catch ( Exception ) {
             return null;
         }

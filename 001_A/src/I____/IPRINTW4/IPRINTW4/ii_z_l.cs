@@ -2426,11 +2426,10 @@ public class ii_z_l
     {
         if ('W' == os_c)
         {
-            process("cmd", "/c " + s_si, true);
+            return process("cmd", "/c " + s_si, true);
         }else{
-            process("sh", "-c \"" + s_si + "\"", true);
+            return process("sh", "-c \"" + s_si + "\"", true);
         }
-        return 0;
     }
     /**
      * compare( まずcharのとき数値へ
@@ -4132,7 +4131,7 @@ public class ii_z_l
     {
         try
         {
-            return System.Text.Encoding.UTF8.GetBytes(si);
+            return System.Text.Encoding.GetEncoding(encode_s(encode_si)).GetBytes(si);
         }
         catch (Exception)
         {

@@ -1533,7 +1533,7 @@ public partial class ii_program_l {
                         break;
                     }
                     if (z_p.e5s_b(allkey_s, "_W_I", "_W_INP", "_W_O", "_W_OUT")) {
-                        find_data_s = _pmx_s(z_p.real_test_s, h_s, z_p.substring3_s(h_s, 3, 1), job_permission_s, job_part_s);
+                        find_data_s = _pmx_s(h_s, z_p.real_test_s, z_p.substring3_s(h_s, 3, 1), job_permission_s, job_part_s);
                         type_i = SET_NULL_6;
                         break;
                     }
@@ -2151,7 +2151,7 @@ public partial class ii_program_l {
                                         find_data_s = func_date_s(parameter_x_sx[0], 0);
                                 }
                                 else if (7 == prefix_i)
-                                    find_data_s = parameter_x_sx[2] + " <input type=\"text\" name=\"" + z_p.lower_s(parameter_x_sx[0]) + "\" value=\"" + get_data_s("#" + parameter_x_sx[0]) + "\" size=\"" + parameter_x_sx[1] + "\" maxlength=\"" + parameter_x_sx[1] + "\">";
+                                    find_data_s = parameter_x_sx[2] + " <input type=\"text\" name=\"" + z_p.lower_s(parameter_x_sx[0]) + "\" value=\"" + System.Net.WebUtility.HtmlEncode(get_data_s("#" + parameter_x_sx[0])) + "\" size=\"" + parameter_x_sx[1] + "\" maxlength=\"" + parameter_x_sx[1] + "\">";
                                 else if (8 == prefix_i) {
                                     if (z_p.starts_with_b(h_s, "_REPEAT("))
                                         find_data_s = ('O' != z_p.db_c ? ('M' == z_p.db_c ? "REPLICATE" : "REPEAT") + z_p.DUMMY_S + "(" : "RPAD(" + parameter_x_sx[0] + ",LENGTH(" + parameter_x_sx[0] + ")*" + parameter_x_sx[1] + ",") + parameter_x_sx[0] + ('O' == z_p.db_c ? "" : "," + parameter_x_sx[1]) + ")";
@@ -2484,9 +2484,11 @@ public partial class ii_program_l {
                             find_data_s = "";
                         else
                             find_data_s = z_p.at_s(s_sql0_a, --i);
-                        i = 1 + i % sql_column_cnt_ix[0];
-                        if (z_p.count_da_i(da_data_a) > i)
-                            type_c_ni.c = z_p.at_s_c(z_p.at_da(da_data_a, i).type1_s, 0);
+                        if (0 != sql_column_cnt_ix[0]) {
+                            i = 1 + i % sql_column_cnt_ix[0];
+                            if (z_p.count_da_i(da_data_a) > i)
+                                type_c_ni.c = z_p.at_s_c(z_p.at_da(da_data_a, i).type1_s, 0);
+                        }
                         type_i = SET_NULL_6;
                         break;
                     }
@@ -2742,9 +2744,11 @@ public partial class ii_program_l {
                                 }
                                 if (z_p.count_s_i(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).s_sql0_a) >= i)
                                     find_data_s = z_p.at_s(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).s_sql0_a, --i);
-                                i = 1 + i % z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).sql_column_cnt_ix[0];
-                                if (z_p.count_da_i(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).da_data_a) > i)
-                                    type_c_ni.c = z_p.at_s_c(z_p.at_da(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).da_data_a, i).type1_s, 0);
+                                if (0 != z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).sql_column_cnt_ix[0]) {
+                                    i = 1 + i % z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).sql_column_cnt_ix[0];
+                                    if (z_p.count_da_i(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).da_data_a) > i)
+                                        type_c_ni.c = z_p.at_s_c(z_p.at_da(z_p.at_pr(z_mt_p.program_list_n.pr_a, loop_i).da_data_a, i).type1_s, 0);
+                                }
                                 break;
                             }
                             if (z_p.e2s_b(h_s, "$_SQL_COUNT")) {

@@ -88,7 +88,7 @@ public class ii_receive_l
         {
             if (null != Socket_n)
             {
-                Socket_n.Shutdown(SocketShutdown.Both);
+                try { Socket_n.Shutdown(SocketShutdown.Both); } catch (Exception) { }
                 Socket_n.Close();
             }
         }

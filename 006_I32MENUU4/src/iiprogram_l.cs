@@ -1774,6 +1774,9 @@ set_column += da_work_data_p.length0;
 set_column += 1 + da_work_data_p.filler;
 click_set_bottom = set_line;
 }
+if ( F_ERROR_21 <= st ) {
+break;
+}
 if ( click_set_top == -1 ) {
 click_set_top = click_set_bottom = 2;
 }

@@ -60,7 +60,7 @@ public class ExtTests : IDisposable {
         Assert.Equal("abc", File.ReadAllText(d_s + "A.TXT")); // deleted, then unzipped again
         m.click_v("READ");
         Assert.Equal("", m.shown_s(2, 4)); // no message
-        Assert.Equal(new[] { "Tea & cake", "250", "Green \"tea\"", "3", "1", "1" }, new[] { "TITLE", "PRICE", "NAME", "QTY", "XS", "JS" }.Select(s => m.item_n(s).data_s));
+        Assert.Equal(new[] { "Tea & cake", "250", "JPY", "Green \"tea\"", "3", "1", "1" }, new[] { "TITLE", "PRICE", "CUR", "NAME", "QTY", "XS", "JS" }.Select(s => m.item_n(s).data_s));
     }
 
     [Fact] // job 5

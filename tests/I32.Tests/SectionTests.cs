@@ -66,6 +66,7 @@ public class SectionTests : MenuForm {
         start_v("section_begin.txt", "ZZZZZZ_ABORT=NO");
         Assert.Equal("750", item_n("TOTAL").data_s);
         Assert.Equal("750", shown_s("TOTAL"));
+        Assert.Equal("1.50", shown_s("RATE")); // its two decimals, zero-filled
         Assert.Equal("ok", shown_s("NOTE"));
     }
 
@@ -82,6 +83,8 @@ public class SectionTests : MenuForm {
         start_v("section_item.txt", "ZZZZZZ_ABORT=NO");
         foreach (char c in "1x2") menu_n.key_press_v(null, new KeyPressEventArgs(c));
         Assert.Equal("12", shown_s("CODE"));
+        menu_n.key_down_v(null, new PreviewKeyDownEventArgs(Keys.Back)); // the caret after the last character
+        Assert.Equal("1", shown_s("CODE"));
         click_v("SHOW");
         Assert.Equal("clicked", item_n("SHOW").data_s);
     }

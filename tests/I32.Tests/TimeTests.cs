@@ -125,9 +125,12 @@ public class TimeTests : IDisposable {
             Assert.Contains("<input type=\"password\" name=\"_password\"", s);
             Assert.DoesNotContain("CGIUSER", s);
         }
+        string count_s = "SELECT SYSTEM_ERROR_COUNT FROM " + t_s("SECURITY") + " WHERE SYSTEM_PERSON='CGIUSER'";
+        Assert.Equal(new object[] { "1" }, rows(count_s)); // the wrong password counts towards the lockout
         string ok_s = web_s("real_ja_CGIA800002.cgi", "_job=cgia800002&_person=cgiuser&_password=secret2");
         Assert.DoesNotContain("*ERROR*", ok_s);
         Assert.Contains("CGIUSER\n", ok_s);
+        Assert.Equal(new object[] { "0" }, rows(count_s));
         Assert.Contains("<form action=\"real_ja_CGIA800002.cgi\" method=\"post\">", ok_s);
     }
 

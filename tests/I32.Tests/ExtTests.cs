@@ -8,7 +8,7 @@ using System.Text;
 using System.Threading;
 using Xunit;
 
-// issue 9: the statements that reach other programs and devices, each from a program in data/ that the menu runs
+// the statements that reach other programs and devices, each from a program in data/ that the menu runs
 // in file mode (SectionTests.start_v), each against a real peer on this machine or a plain stand-in
 public class ExtTests : IDisposable {
     const string TMP = "/home/I/TMP/";
@@ -37,7 +37,7 @@ public class ExtTests : IDisposable {
         return TMP + name_si + "/";
     }
 
-    [Fact] // job 7
+    [Fact]
     public void FilesAreCopiedRenamedListedAndACommandRuns() {
         string d_s = folder_s("EXT9_FILES");
         File.WriteAllText(d_s + "A.TXT", "abc\n");
@@ -50,7 +50,7 @@ public class ExtTests : IDisposable {
         Assert.Equal(new[] { "A.TXT", "C.TXT", "D.TXT" }, m.item_n("NAMES").data_s.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).OrderBy(s => s));
     }
 
-    [Fact] // job 6
+    [Fact]
     public void AFolderIsZippedAndUnzippedAndXmlAndJsonFillNames() {
         string d_s = folder_s("EXT9_ZIP");
         File.WriteAllText(d_s + "A.TXT", "abc");
@@ -63,7 +63,7 @@ public class ExtTests : IDisposable {
         Assert.Equal(new[] { "Tea & cake", "250", "JPY", "Green \"tea\"", "3", "1", "1" }, new[] { "TITLE", "PRICE", "CUR", "NAME", "QTY", "XS", "JS" }.Select(s => m.item_n(s).data_s));
     }
 
-    [Fact] // job 5
+    [Fact]
     public void UrlGetsAndPostsIntoTmpAndAnUnreachableAddressFails() {
         TcpListener t_n = new TcpListener(IPAddress.Loopback, 0); // a free port
         t_n.Start();
@@ -94,7 +94,7 @@ public class ExtTests : IDisposable {
         Assert.StartsWith("GetResponse():", m.shown_s(2, 4)); // the message line
     }
 
-    [Fact] // job 4: the menu runs in its own process, with the pty's modem lines (stubs/ptyfix) for Mono's SerialPort
+    [Fact] // the menu runs in its own process, with the pty's modem lines (stubs/ptyfix) for Mono's SerialPort
     public void ASerialPortIsWrittenAndItsAnswerRead() {
         string port_s = TMP + "EXT9_TTY", out_s = TMP + "EXT9_SERIAL.TXT", so_s = Path.GetTempPath() + "ptyfix.so";
         File.Delete(out_s);
@@ -112,7 +112,7 @@ public class ExtTests : IDisposable {
         Assert.Equal("HELLO\n", File.ReadAllText(out_s));
     }
 
-    [Fact] // job 3
+    [Fact]
     public void AMessageReachesTheOtherMenuAndOnesOfAnotherSetupOrRunAreDropped() {
         m.start_v("ext_receive.txt", "NO=19", "ZZZZZZ_ABORT=NO");
         using (SectionTests s = new SectionTests()) {
@@ -130,7 +130,7 @@ public class ExtTests : IDisposable {
         Assert.Equal(Environment.MachineName.ToUpper(), m.item_n("FROM").data_s);
     }
 
-    [Fact] // job 1
+    [Fact]
     public void IchartWritesTheDefinitionAndDataAndStartsTheChart() {
         string f_s = chart_v("CHART");
         Assert.Equal("", m.shown_s(2, 4)); // no message
@@ -150,7 +150,7 @@ public class ExtTests : IDisposable {
         Assert.True(File.Exists(TMP + "VERSION_ICHART.TXT"));
     }
 
-    [Fact] // job 2
+    [Fact]
     public void IprintWritesTheDataAndDefinitionAndStartsIprint() {
         File.Delete(TMP + "IPRINT_STUB.TXT");
         string f_s = chart_v("PRINT", "30"); // the minute, as TIME sets it

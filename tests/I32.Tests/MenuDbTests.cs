@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
-// issue 6: the menu's database jobs in LANG mode (I32MENUU4 JA 30/600 <option file> <job> REAL ...) on the sample
+// the menu's database jobs in LANG mode (I32MENUU4 JA 30/600 <option file> <job> REAL ...) on the sample
 // system SAMPLE (005_I32MENUW4/src/ii_all/sql), MRDB = MariaDB, P15 = PostgreSQL, SYMFOWARE = F on PostgreSQL, D3 = Firebird (jobs 3 to 5)
 public class MenuDbTests : MenuForm {
     static readonly string abort_s = "/home/I/TMP/ZZZZZZ_ABORT.TXT";
@@ -67,7 +67,7 @@ public class MenuDbTests : MenuForm {
         return null;
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 1
+    [Theory, InlineData("MRDB"), InlineData("P15")]
     public void SetupMakesTheOptionFileAndABadCheckIsRefused(string db_soft_s) {
         SqlTests.option_s(db_soft_s, "localhost", "SampleReal1", true);
         job_v(db_soft_s, "SAMP010000");
@@ -82,14 +82,14 @@ public class MenuDbTests : MenuForm {
         Assert.StartsWith("/home/I/BIN/BAD_SAMPLE.I Error", File.ReadAllText(abort_s));
     }
 
-    [Fact] // issue 3: a bad job code in LANG mode is refused with the code's message
+    [Fact] // a bad job code in LANG mode is refused with the code's message
     public void BadJobCodeIsRefused() {
         job_v("P15", "1ABC00");
         Assert.Equal(z_n.SW_ABORT_9, mt.sw_err);
         Assert.StartsWith("MENU0(1ABC)", File.ReadAllText(abort_s));
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 2
+    [Theory, InlineData("MRDB"), InlineData("P15")]
     public void MenuListsItsJobsAndLoadsTheChosenOne(string db_soft_s) {
         job_v(db_soft_s, "SAMP010000");
         Assert.Equal("01 Item form", item_n("M1").data_s);
@@ -100,7 +100,7 @@ public class MenuDbTests : MenuForm {
         Assert.NotNull(item_n("ITEM_CODE"));
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("SYMFOWARE"), InlineData("D3")] // job 3
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("SYMFOWARE"), InlineData("D3")]
     public void FormSelectsAddsUpdatesCancelsDeletesAndCopies(string db_soft_s) {
         job_v(db_soft_s, "SAMP010001");
         z_n.set_clipboard_v(""); // a click on the caret pastes the clipboard
@@ -137,7 +137,7 @@ public class MenuDbTests : MenuForm {
         Assert.Equal((int.Parse(errors_s) + 1).ToString(), sql_s(error_s)); // a REAL job's error
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 7
+    [Theory, InlineData("MRDB"), InlineData("P15")]
     public void AnotherSchemaVersionStopsTheJob(string db_soft_s) {
         string etc_s = "UPDATE ?M?_ETC_TABLE SET SYSTEM_ETC='{0}' WHERE SYSTEM_KEY1='@' AND SYSTEM_KEY2='ZZZZZZ_VERSION1'";
         job_v(db_soft_s, "SAMP010000");
@@ -151,7 +151,7 @@ public class MenuDbTests : MenuForm {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")] // job 4
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")]
     public void LoginChecksCountsLocksAndSendsAnExpiredPersonToThePasswordChange(string db_soft_s) {
         string count_s = "SELECT SYSTEM_ERROR_COUNT FROM ?M?_I_SECURITY_TABLE WHERE SYSTEM_PERSON='USER1'";
         job_v(db_soft_s, "SAMP010002");
@@ -188,7 +188,7 @@ public class MenuDbTests : MenuForm {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")] // job 5
+    [Theory, InlineData("MRDB"), InlineData("P15"), InlineData("D3")]
     public void HelperKeysStartTheMenuAgainWithTheJobAndTheLogin(string db_soft_s) {
         job_v(db_soft_s, "SAMP010002");
         key_v("USER1"); key_v("PASS1");
@@ -232,7 +232,7 @@ public class MenuDbTests : MenuForm {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 6 (F5/F6 page the program source of job 5)
+    [Theory, InlineData("MRDB"), InlineData("P15")] // F5/F6 page the program source that F3 shows
     public void KeysCopyPasteScrollAndPrint(string db_soft_s) {
         job_v(db_soft_s, "ZZZZ010201", "ZZZZZZ_ARG_JOB=SAMP010001"); // the program source: a list, 200 wide
         ctrl_v(Keys.Control | Keys.A);

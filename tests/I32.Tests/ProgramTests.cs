@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Xunit;
 
-// issue 3: the programs start as a user starts them (mono <exe> ...)
+// the programs start as a user starts them (mono <exe> ...)
 public class ProgramTests {
     [Theory]
     [InlineData("I32MENUU4.exe", "VERSION_MENU.TXT")]

@@ -54,14 +54,14 @@ public abstract class MenuForm : IDisposable {
     }
 }
 
-// issue 5: programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
+// programs in data/ run from their start in file mode (ii_z_l and ixmenu_l as ixmenu_l.Main makes them)
 public class SectionTests : MenuForm {
     internal new void start_v(params string[] arg_sx) {
         arg_sx[0] = Path.Combine(data_s, arg_sx[0]);
         base.start_v(arg_sx);
     }
 
-    [Fact] // job 1
+    [Fact]
     public void BeginSetsAndComputesIntoTheForm() {
         start_v("section_begin.txt", "ZZZZZZ_ABORT=NO");
         Assert.Equal("750", item_n("TOTAL").data_s);
@@ -70,7 +70,7 @@ public class SectionTests : MenuForm {
         Assert.Equal("ok", shown_s("NOTE"));
     }
 
-    [Fact] // job 2
+    [Fact]
     public void CsvLinesAreReadComputedAndWritten() {
         string out_s = Path.Combine(Path.GetTempPath(), "section_out.csv");
         File.Delete(out_s);
@@ -78,7 +78,7 @@ public class SectionTests : MenuForm {
         Assert.Equal("apple,3,360\nlemon,2,160\npear,5,300\n", File.ReadAllText(out_s));
     }
 
-    [Fact] // job 3
+    [Fact]
     public void InputRefusesARejectedKeyAndClickRuns() {
         start_v("section_item.txt", "ZZZZZZ_ABORT=NO");
         foreach (char c in "1x2") menu_n.key_press_v(null, new KeyPressEventArgs(c));
@@ -89,7 +89,7 @@ public class SectionTests : MenuForm {
         Assert.Equal("clicked", item_n("SHOW").data_s);
     }
 
-    [Fact] // job 4
+    [Fact]
     public void BadOperandStopsWithItsMessageAndNextRunWorks() {
         start_v("section_error.txt", "ZZZZZZ_ABORT=NO");
         click_v("N");
@@ -99,7 +99,7 @@ public class SectionTests : MenuForm {
         Assert.Equal("ok", item_n("M").data_s);
     }
 
-    // issue 17: SQL words in file mode, on the database of the setup's option file
+    // SQL words in file mode, on the database of the setup's option file
     void sql_v(string db_soft_s, params string[] arg_sx) {
         start_v(new[] { "section_sql.txt", "ZZZZZZ_ABORT=NO" }.Concat(arg_sx).ToArray());
         Assert.True(menu_n.x_scroll_n.scroll_z_mt_p.option_b(SqlTests.option_s(db_soft_s, "localhost")), z_n.err_s);

@@ -4,7 +4,7 @@ using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
-// issue 8: data/srvc.txt's statements run on a click in file mode against the SRVC service that .ci/run starts here;
+// data/srvc.txt's statements run on a click in file mode against the SRVC service that .ci/run starts here;
 // the option file made by the setup with this machine's name as the server (file mode's), SAMPLE on PostgreSQL
 public class SrvcTests : IDisposable {
     const string SYS_S = "/home/I/I.SAMPLE/";
@@ -19,7 +19,7 @@ public class SrvcTests : IDisposable {
         return menu_n.shown_s(2, 4); // the message line
     }
 
-    [Fact] // job 1
+    [Fact]
     public void GetFetchesAFileOfTheServiceIntoTmp() {
         string s = new string('g', 3000); // three blocks
         File.WriteAllText(SYS_S + "DATA_REAL/srvc_get.txt", s);
@@ -28,7 +28,7 @@ public class SrvcTests : IDisposable {
         Assert.Equal(s, File.ReadAllText("/home/I/TMP/srvc_get.txt"));
     }
 
-    [Fact] // job 2
+    [Fact]
     public void PutSendsAFileOfTmpToTheService() {
         File.WriteAllText("/home/I/TMP/srvc_put.txt", "put\n");
         File.Delete(SYS_S + "TMP_REAL/srvc_put.txt");
@@ -36,7 +36,7 @@ public class SrvcTests : IDisposable {
         Assert.Equal("put\n", File.ReadAllText(SYS_S + "TMP_REAL/srvc_put.txt"));
     }
 
-    [Fact] // job 3
+    [Fact]
     public void BatRunsTheBatchAndAnswersItsResult() {
         File.WriteAllText(SYS_S + "BIN/srvc_bat.sh", "echo \"$*\" > " + SYS_S + "TMP_REAL/srvc_bat.out\n");
         Assert.Equal("", click_s("BAT", "X1", "srvc_bat.sh"));
@@ -46,7 +46,7 @@ public class SrvcTests : IDisposable {
         Assert.Equal("SERVER_BAT(srvc_bat.sh)=3", menu_n.shown_s(2, 4));
     }
 
-    [Fact] // job 4
+    [Fact]
     public void DotDotAndAStaleTimeAreRefused() {
         Assert.Equal("../ found", click_s("GET", "TMP", "../srvc_x.txt"));
         ii_z_l z = menu_n.z_n;

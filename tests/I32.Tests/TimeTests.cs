@@ -7,7 +7,7 @@ using System.Net.Sockets;
 using System.Text;
 using Xunit;
 
-// issue 7: the TIME program on the sample system SAMPLE (rows: 005_I32MENUW4/src/ii_all/sql/sample_time.sql).
+// the TIME program on the sample system SAMPLE (rows: 005_I32MENUW4/src/ii_all/sql/sample_time.sql).
 // Job groups run as cron starts them; the web form through lighttpd (I32TIMEU4/cgi, started by .ci/run).
 public class TimeTests : IDisposable {
     const string TMP_S = "/home/I/I.SAMPLE/TMP_REAL/";
@@ -61,7 +61,7 @@ public class TimeTests : IDisposable {
         }
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 1
+    [Theory, InlineData("MRDB"), InlineData("P15")]
     public void GroupOfTheTimeTableRunsItsJobs(string db_soft_s) {
         start_v(db_soft_s);
         File.Delete(TMP_S + "TIME5000.TXT");
@@ -106,7 +106,7 @@ public class TimeTests : IDisposable {
         Assert.Contains("ERROR(TIME500001)", File.ReadAllText(TMP_S + "ERROR_TIME500001.TXT"));
     }
 
-    [Theory, InlineData("MRDB"), InlineData("P15")] // job 2
+    [Theory, InlineData("MRDB"), InlineData("P15")]
     public void WebFormRunsTheJobWithItsValues(string db_soft_s) {
         start_v(db_soft_s);
         string form_s = "name=%E5%B1%B1%E7%94%B0&qty=3&price=250";

@@ -130,25 +130,25 @@ for (;;) {
     }
 
     if (! cgi_z_p.e2s_b(str_s, "")) {
-        string [] aaa = cgi_z_p.split_sx(str_s, '&');
+        string [] post_sxi = cgi_z_p.split_sx(str_s, '&');
         ii_zz_l name_ss = new ii_zz_l();
         ii_zz_l value_ss = new ii_zz_l();
         bool y_b = true;
-        for (int i = 0; i < cgi_z_p.count_sx_i(aaa); ++i) {
-            if (! cgi_z_mt_p.name_value_b(name_ss, value_ss, aaa[i])) {
-                abort_v("NAME=VALUE[" + aaa[i] + "]");
+        for (int i = 0; i < cgi_z_p.count_sx_i(post_sxi); ++i) {
+            if (! cgi_z_mt_p.name_value_b(name_ss, value_ss, post_sxi[i])) {
+                abort_v("NAME=VALUE[" + post_sxi[i] + "]");
                 y_b = false;
                 break;
             }
             if (! decode_b(name_ss, name_ss.s)) {
                 // %xx
-                abort_v("ENCODE NAME[" + aaa[i] + "]");
+                abort_v("ENCODE NAME[" + post_sxi[i] + "]");
                 y_b = false;
                 break;
             }
             if (! decode_b(value_ss, value_ss.s)) {
                 // %xx
-                abort_v("ENCODE VALUE[" + aaa[i] + "]");
+                abort_v("ENCODE VALUE[" + post_sxi[i] + "]");
                 y_b = false;
                 break;
             }
@@ -163,9 +163,9 @@ for (;;) {
 
             // # @NAME1=@VALUE1,@NAME2=@VALUE2,@NAME3=@VALUE3
 
-            string [] bbb = cgi_z_p.split_sx(name_ss.s, ',');
-            for (int j1 = 0; j1 < cgi_z_p.count_sx_i(bbb); ++j1) {
-                cgi_z_mt_p.name_value_b(name_ss, value_ss, bbb[j1]);
+            string [] name_dec_si_sx = cgi_z_p.split_sx(name_ss.s, ',');
+            for (int j1 = 0; j1 < cgi_z_p.count_sx_i(name_dec_si_sx); ++j1) {
+                cgi_z_mt_p.name_value_b(name_ss, value_ss, name_dec_si_sx[j1]);
                 if (! common_set_data_n(name_ss.s, value_ss.s)) {
                     y_b = false;
                 }

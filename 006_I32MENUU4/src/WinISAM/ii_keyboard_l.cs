@@ -752,7 +752,7 @@ public int key_down_v( System.Windows.Forms.Keys Keys_ni,bool shift_bi,bool cont
         }
       if( z_p.e2k_b(Keys_i,System.Windows.Forms.Keys.Delete) || 1==before_si )
         {
-         if( 0!=form_old || 1==before_si )
+         if( 0!=form_old )
            {
             if( !z_p.find_char_b(get_type_s(unicode),"MN") || 0!=unicode || 1>=z_p.count_c_i(c_w_a) || ('_'!=z_p.at_c(c_w_a,1) && !z_p.is_digit_b(z_p.at_c(c_w_a,1))) )
               {

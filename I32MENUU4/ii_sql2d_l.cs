@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.Common;
 using System.Collections;
 using IBM.Data.DB2;
 using MySql.Data.MySqlClient;
@@ -101,10 +100,10 @@ public int sql(ArrayList s_data_ai,string command_si,
 
 	string conn	=sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
 	if(SQL2_OFF_0 == sql2_sw_sql){//open
-		DbConnectionStringBuilder cred_b = new DbConnectionStringBuilder();
-		cred_b.Add("User ID",sql2_user_id_s);
-		cred_b.Add("Password",passwd_si);
-		conn	+=cred_b.ConnectionString+";";
+		System.Data.Common.DbConnectionStringBuilder login_n=new System.Data.Common.DbConnectionStringBuilder();
+		login_n.Add("User ID",sql2_user_id_s);
+		login_n.Add("Password",passwd_si);
+		conn	+=login_n.ConnectionString+";";
 		exception_s="ConnectionString";
 		Connection_n.ConnectionString=conn;
 		exception_s="Open()";

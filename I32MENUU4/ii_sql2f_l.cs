@@ -95,12 +95,10 @@ public int sql(ArrayList s_data_ai,string command_si,
 
 	string conn	=sql2_connection1_s+sql2_restore_db_s+sql2_connection2_s;
 	if(SQL2_OFF_0 == sql2_sw_sql){//open
-		System.Text.StringBuilder cs_b=new System.Text.StringBuilder();
-		System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(cs_b,"User ID",sql2_user_id_s);
-		cs_b.Append(";");
-		System.Data.Common.DbConnectionStringBuilder.AppendKeyValuePair(cs_b,"Password",passwd_si);
-		cs_b.Append(";");
-		conn	+=cs_b.ToString();
+		System.Data.Common.DbConnectionStringBuilder login_n=new System.Data.Common.DbConnectionStringBuilder();
+		login_n.Add("User ID",sql2_user_id_s);
+		login_n.Add("Password",passwd_si);
+		conn	+=login_n.ConnectionString+";";
 		exception_s="ConnectionString";
 		Connection_n.ConnectionString=conn;
 		exception_s="Open()";

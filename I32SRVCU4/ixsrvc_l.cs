@@ -176,7 +176,7 @@ class ii_srvc_l
       try
       {
         Socket socket_n = Socket_n.Accept();
-        ii_srvc2_l x = new ii_srvc2_l(socket_n, z_p);
+        ii_srvc2_l x = new ii_srvc2_l(socket_n, new ii_z_l("SRVC")); // a request's fields for its thread alone
         t = new Thread(new ThreadStart(x.go_v));
         t.Start();
       }
@@ -351,7 +351,11 @@ class ii_srvc2_l
         rc = 1;
       }
     }
-    Socket_n.Shutdown(SocketShutdown.Both);
+    try
+    {
+      Socket_n.Shutdown(SocketShutdown.Both);
+    }
+    catch (Exception) {}
     try
     {
       Socket_n.Close();

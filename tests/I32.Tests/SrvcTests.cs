@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 // data/srvc.txt's statements run on a click in file mode against the SRVC service that .ci/run starts here;
@@ -56,5 +57,46 @@ public class SrvcTests : IDisposable {
             c_n.GetStream().Write(Encoding.UTF8.GetBytes(s), 0, Encoding.UTF8.GetByteCount(s));
             Assert.Equal("9Password error", new StreamReader(c_n.GetStream()).ReadToEnd());
         }
+    }
+
+    [Fact]
+    public void RequestsAtTheSameTimeEachReadTheirOwnSystem() {
+        ii_z_l z = new ii_z_l("MENU", new string[0]);
+        string[] sys_sx = { "SAMPLE", "SAMPLE_B" }, get_sx = new string[2];
+        for (int i = 0; i < 2; i++) {
+            Directory.CreateDirectory("/home/I/I." + sys_sx[i] + "/DATA_REAL");
+            File.WriteAllText("/home/I/I." + sys_sx[i] + "/DATA_REAL/srvc_sys.txt", sys_sx[i]);
+            get_sx[i] = "0SERVER_GET DATA I32 JA REAL " + sys_sx[i] + " W srvc_sys.txt";
+            get_sx[i] = "0" + z.password_n.pwd15_server_name_s(get_sx[i] + z.substring3_s(z.date_time_s(z.date_time_now_s(), 0), 8, 6)) + get_sx[i];
+        }
+        int wrong_i = 0;
+        Thread[] t_a = new Thread[40];
+        for (int k = 0; k < t_a.Length; k++) {
+            int i = k % 2;
+            t_a[k] = new Thread(() => {
+                for (int n = 0; n < 50; n++)
+                    try {
+                        using (TcpClient c_n = new TcpClient(z.server_name_s, z.SERVICE_PORT_NO)) {
+                            NetworkStream s_n = c_n.GetStream();
+                            s_n.Write(Encoding.UTF8.GetBytes(get_sx[i]), 0, get_sx[i].Length);
+                            byte[] b = new byte[1026];
+                            int got_i = s_n.Read(b, 0, b.Length);
+                            s_n.WriteByte(48);
+                            if ("0" + sys_sx[i] != Encoding.UTF8.GetString(b, 0, got_i)) Interlocked.Increment(ref wrong_i);
+                        }
+                    } catch (Exception) { Interlocked.Increment(ref wrong_i); }
+            });
+            t_a[k].Start();
+        }
+        foreach (Thread t_n in t_a) t_n.Join();
+        Assert.Equal(0, wrong_i);
+    }
+
+    [Fact]
+    public void AClientThatResetsBeforeTheAnswerStopsNothing() {
+        ii_z_l z = new ii_z_l("MENU", new string[0]);
+        using (TcpClient c_n = new TcpClient(z.server_name_s, z.SERVICE_PORT_NO)) c_n.LingerState = new LingerOption(true, 0);
+        Thread.Sleep(1000);
+        Assert.Equal("../ found", click_s("GET", "TMP", "../srvc_x.txt"));
     }
 }
